@@ -1,0 +1,5 @@
+/// <summary>
+/// Empty base type for egg movement behaviours.
+/// </summary>
+public abstract class BaseEggBehaviour {
+}

@@ -1,0 +1,100 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Facebook.Unity;
+
+/// <summary>
+/// Shown after Facebook login with the user's name and profile picture.
+/// </summary>
+public class FBConnectSuccessDialog : MonoBehaviour
+{
+
+    public UIFXController uifxController;
+
+    [Space(10)]
+    public Image avatar;
+
+    public Text nameText;
+
+    private int avatarSize = 128;
+    private Animator animator;
+
+    public void ShowDialog(string name)
+    {
+        gameObject.SetActive(true);
+        animator = GetComponent<Animator>();
+        animator.speed = 2;
+        animator.Play("DialogShow");
+
+        nameText.text = name;
+
+        // Avatar loads after the dialog is visible, so the old sprite shows until the download
+        // ends.
+        StartCoroutine(LoadAvatar());
+
+    }
+
+    public void HideDialog()
+    {
+        // Click plays here and again in HideDialog(bool).
+        uifxController.ButtonClick();
+        HideDialog(false);
+    }
+
+    public void HideDialog(bool animated)
+    {
+        uifxController.ButtonClick();
+        if (animated)
+        {
+            animator.Play("DialogHide");
+            StartCoroutine(OnAnimationCloseCompleted());
+        }
+        else
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    private IEnumerator OnAnimationCloseCompleted()
+    {
+        // Waits one frame so the hide clip is current before polling.
+        yield return null;  // spacer frame
+        var animName = animator.GetCurrentAnimatorClipInfo(0)[0].clip.name;
+        while (animName == "DialogHide")
+        {
+            var animInfo = animator.GetCurrentAnimatorClipInfo(0);
+            if(animInfo.Length == 0)
+                break;                
+            animName = animInfo[0].clip.name;
+            yield return null;  // spacer frame
+        }
+
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Needs a current access token; a null CurrentAccessToken throws before any request.
+    /// </summary>
+    public IEnumerator LoadAvatar()
+    {
+        // Requests a square picture avatarSize pixels wide; redirect=true returns the image
+        // itself.
+        var url = "https://graph.facebook.com/" + AccessToken.CurrentAccessToken.UserId + "/picture?width=" + avatarSize + "&height=" + avatarSize + "&type=square&redirect=true";
+        WWW www = new WWW(url);
+        Debug.Log(url + "\t" + www.error);
+        yield return www;
+
+        // Only completion is checked; a failed request still produces a texture and a sprite.
+        if (www.isDone)
+        {
+            Debug.Log("waiting" + www.bytesDownloaded);
+            Texture2D photo = new Texture2D(avatarSize, avatarSize);
+            photo = www.texture;
+            // Sprite rect assumes the texture is avatarSize by avatarSize; a smaller image would
+            // make Sprite.Create fail.
+            avatar.sprite = Sprite.Create(photo, new Rect(0, 0, avatarSize, avatarSize), new Vector2(0, 0));
+        }
+    }
+
+}

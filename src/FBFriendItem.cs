@@ -1,0 +1,49 @@
+using System.Collections;
+using System.Collections.Generic;
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One leaderboard row: name in upper case, "lv." plus level, score and avatar.
+/// </summary>
+public class FBFriendItem : MonoBehaviour
+{
+
+    public Image avatar;
+    public Text username;
+    public Text level;
+    public Text score;
+
+    private int avatarSize = 128;
+
+    /// <summary>
+    /// Despite its name urlAvatar must hold the Facebook user id, which LoadAvatar puts into the
+    /// picture URL.
+    /// </summary>
+    public void Bind(string username, string urlAvatar, string level, string score)
+    {
+        this.username.text = username.ToUpper();
+        this.level.text = "lv." + level;
+        this.score.text = score;
+        StartCoroutine(LoadAvatar(urlAvatar));
+    }
+
+    public IEnumerator LoadAvatar(string tokenId)
+    {
+        // Square picture avatarSize pixels wide from the Graph picture endpoint.
+        var url = "https://graph.facebook.com/" + tokenId + "/picture?width=" + avatarSize + "&height=" + avatarSize + "&type=square&redirect=true";
+        WWW www = new WWW(url);
+        Debug.Log(url + "\t" + www.error);
+        yield return www;
+
+        if (www.isDone)
+        {
+            Debug.Log("waiting" + www.bytesDownloaded);
+            Texture2D photo = new Texture2D(avatarSize, avatarSize);
+            photo = www.texture;
+            // The rect needs a texture of at least avatarSize in both sides.
+            avatar.sprite = Sprite.Create(photo, new Rect(0, 0, avatarSize, avatarSize), new Vector2(0, 0));
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ObjectShaker : MonoBehaviour
+{
+    public float duration = 1f;
+    public float amount = 0.5f;
+
+    private Vector3 _originalPos;
+    private float durationTime;
+
+    void Awake()
+    {
+    }
+
+    public void shake(){
+        _originalPos = transform.localPosition;
+        // Stopping the running shake keeps a single coroutine moving the transform.
+        StopAllCoroutines();
+        durationTime = duration;
+        StartCoroutine(cShake());
+    }
+
+    public IEnumerator cShake()
+    {
+        float endTime = Time.time + duration;
+
+        while (Time.time < endTime)
+        {
+            transform.localPosition = _originalPos + Random.insideUnitSphere * amount;
+            durationTime -= Time.deltaTime;
+            yield return null;
+
+        }
+        // Puts the object back at the position captured when shake was called.
+        transform.localPosition = _originalPos;
+    }
+}
