@@ -10,7 +10,7 @@ public class MissionModel {
 	private Egg[] _targetList;
 	private int _times;
 
-	public MissionModel (MissionType type, Egg target, int times) {
+	public MissionModel (MissionType type, Egg target, int times = 0) {
 		this._type = type;
 		this._target = target;
 		// A single-target mission has no list, so TargetList is null here.
@@ -18,7 +18,7 @@ public class MissionModel {
 		this._times = times;
 	}
 
-	public MissionModel (MissionType type, Egg[] targetList, int times) {
+	public MissionModel (MissionType type, Egg[] targetList, int times = 0) {
 		this._type = type;
 		// List missions use Egg.All as their single target.
 		this._target = Egg.All;

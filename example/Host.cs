@@ -1,0 +1,154 @@
+// The host's command loop: frames of 1/30 s of game time, and the commands wait, call, tap, key,
+// show and quit, each echoed as "> command".
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Host
+{
+    public const float FrameTime = 1f / 30f;
+
+    /// <summary>Starts the game at the Main scene.</summary>
+    public void Start()
+    {
+        Engine.Reset();
+        Engine.BuildScene = Scenes.Build;
+        Engine.LoadScene("Main");
+    }
+
+    public void Frames(float seconds)
+    {
+        int count = (int)Math.Round(seconds / FrameTime);
+        for (int i = 0; i < count && !Engine.QuitRequested; i++)
+        {
+            Engine.Frame(FrameTime);
+        }
+    }
+
+    /// <summary>Runs one command line; false once the game has quit.</summary>
+    public bool Execute(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#"))
+        {
+            return !Engine.QuitRequested;
+        }
+        Console.WriteLine("> " + line);
+        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        switch (words[0])
+        {
+            case "wait":
+                Frames(Number(words[1]));
+                break;
+            case "call":
+                Call(words[1], words.Skip(2).ToArray());
+                break;
+            case "tap":
+                Input.Tap(Number(words[1]), Number(words[2]));
+                Engine.Frame(FrameTime);
+                break;
+            case "key":
+                Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                Engine.Frame(FrameTime);
+                break;
+            case "show":
+                Show(words.Length > 1 ? line.Substring(line.IndexOf(' ') + 1) : "");
+                break;
+            case "quit":
+                Engine.QuitRequested = true;
+                break;
+            default:
+                Console.WriteLine("unknown command: " + words[0]);
+                break;
+        }
+        return !Engine.QuitRequested;
+    }
+
+    /// <summary>Calls a public method of the first active component of that type, as a button does.</summary>
+    public void Call(string target, string[] args)
+    {
+        var dot = target.LastIndexOf('.');
+        var typeName = target.Substring(0, dot);
+        var methodName = target.Substring(dot + 1);
+        var component = Engine.AllObjects.ToList()
+            .Where(go => go.activeInHierarchy)
+            .SelectMany(go => go.GetComponents<Component>())
+            .FirstOrDefault(c => c.GetType().Name == typeName);
+        if (component == null)
+        {
+            Console.WriteLine("no active " + typeName);
+            return;
+        }
+        var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+            .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+        if (method == null)
+        {
+            Console.WriteLine("no method " + target + " with " + args.Length + " arguments");
+            return;
+        }
+        var values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+        try
+        {
+            method.Invoke(component, values);
+        }
+        catch (TargetInvocationException e)
+        {
+            Engine.Exceptions.Add(e.InnerException);
+            Console.WriteLine("error: " + e.InnerException.Message);
+        }
+    }
+
+    private static object Convert(string arg, Type type)
+    {
+        if (type.IsEnum)
+        {
+            return Enum.Parse(type, arg);
+        }
+        if (type == typeof(string))
+        {
+            return arg;
+        }
+        return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+    }
+
+    private static float Number(string word)
+    {
+        return float.Parse(word, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Each active object's path, with its Text in quotes and, for a collider, its position.</summary>
+    public void Show(string filter)
+    {
+        foreach (var go in Engine.AllObjects.ToList())
+        {
+            if (!go.activeInHierarchy)
+            {
+                continue;
+            }
+            var line = new StringBuilder(Path(go));
+            var text = go.GetComponent<Text>();
+            if (text != null)
+            {
+                line.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+            }
+            if (go.GetComponent<Collider>() != null)
+            {
+                line.Append(" @").Append(go.transform.position);
+            }
+            if (line.ToString().Contains(filter))
+            {
+                Console.WriteLine(line);
+            }
+        }
+    }
+
+    public static string Path(GameObject go)
+    {
+        var parent = go.transform.parent;
+        return parent == null ? go.name : Path(parent.gameObject) + "/" + go.name;
+    }
+}
