@@ -12,12 +12,13 @@ public class Host
 {
     public const float FrameTime = 1f / 30f;
 
-    /// <summary>Starts the game at the Main scene.</summary>
+    /// <summary>Starts the game at the Main scene and runs its first frame, as the player shows it.</summary>
     public void Start()
     {
         Engine.Reset();
         Engine.BuildScene = Scenes.Build;
         Engine.LoadScene("Main");
+        Engine.Frame(FrameTime);
     }
 
     public void Frames(float seconds)

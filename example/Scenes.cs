@@ -86,9 +86,11 @@ public static class Scenes
         {
             Egg(EggKinds[i], i);
         }
-        Fill(game);
+        game.musicController = Child(game.gameObject, "musicController").AddComponent<AudioSource>();
         game.musicFadeController = game.musicController.gameObject.AddComponent<AudioFade>();
+        game.ambientSoundController = Child(game.gameObject, "ambientSoundController").AddComponent<AudioSource>();
         game.ambientSoundFadeController = game.ambientSoundController.gameObject.AddComponent<AudioFade>();
+        Fill(game);
         foreach (var label in new[] { game.lifeGameObject, game.moneyGameObject, game.bombTextGO, game.comboPowerTextGO, game.slowPowerTextGO })
         {
             label.AddComponent<Text>();

@@ -19,7 +19,7 @@ public class PlayerCloudUseCase
 
     private PlayerRepository playerRepository = new PlayerRepository();
     /// <summary>
-    /// Only ever assigned true in this class; it gates every fallback call to GameSocialConnect.
+    /// True until the player logs in by hand; it gates every fallback call to GameSocialConnect.
     /// </summary>
     private bool autologin = true;
 
@@ -36,7 +36,7 @@ public class PlayerCloudUseCase
 
     public void FacebookLogin()
     {
-        autologin = true;
+        autologin = false;
         FacebookConnect();
     }
 
