@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using System.Text;
-using System.Text.RegularExpressions;
 using UnityEngine.Purchasing;
 
 /// <summary>
@@ -27,11 +25,6 @@ public class InAppBaseProduct
     protected decimal storePrice;
     protected string storeCurrencyCode;
     protected string storePriceString;
-
-    /// <summary>
-    /// The number inside a store price string, group and decimal separators included.
-    /// </summary>
-    private static readonly Regex PriceNumber = new Regex(@"\d(?:[\d.,'\u00A0\u202F ]*\d)?");
 
     public InAppBaseProduct(string productId, ProductType productType, string androidProductId, string iosProductId)
     {
@@ -99,9 +92,8 @@ public class InAppBaseProduct
     }
 
     /// <summary>
-    /// The listed full price in the store's currency, written like the store's price string (same
-    /// currency sign, position and separators). Without a listed price in that currency it is the
-    /// store's price string.
+    /// The listed full price in the store's currency, e.g. "€2.99". Without a listed price in that
+    /// currency it is the store's price string.
     /// </summary>
     public string GetFullPriceString()
     {
@@ -110,101 +102,23 @@ public class InAppBaseProduct
         {
             return GetPriceString();
         }
-
-        string pattern = storePriceString ?? "";
-        Match number = PriceNumber.Match(pattern);
-        if (!number.Success)
-        {
-            return fullPrice.ToString("0.00", CultureInfo.InvariantCulture) + " " + storeCurrencyCode;
-        }
-
-        string formatted = FormatLike(number.Value, fullPrice);
-        return pattern.Substring(0, number.Index) + formatted + pattern.Substring(number.Index + number.Length);
+        return Currencies[storeCurrencyCode].Value + fullPrice.ToString("0.00", CultureInfo.InvariantCulture);
     }
 
     private bool TryGetFullPrice(out decimal fullPrice)
     {
         fullPrice = 0m;
-        IsoCurrencyCode currency;
-        if (!hasStorePrice || !TryParseCurrency(storeCurrencyCode, out currency))
-        {
-            return false;
-        }
-        return prices.TryGetValue(currency, out fullPrice);
-    }
-
-    private static bool TryParseCurrency(string isoCode, out IsoCurrencyCode currency)
-    {
-        switch ((isoCode ?? "").Trim().ToUpperInvariant())
-        {
-            case "EUR":
-                currency = IsoCurrencyCode.Europe;
-                return true;
-            case "USD":
-                currency = IsoCurrencyCode.UnitedStates;
-                return true;
-            case "GBP":
-                currency = IsoCurrencyCode.UnitedKingdom;
-                return true;
-            default:
-                currency = IsoCurrencyCode.Europe;
-                return false;
-        }
+        return hasStorePrice && Currencies.ContainsKey(storeCurrencyCode ?? "")
+            && prices.TryGetValue(Currencies[storeCurrencyCode].Key, out fullPrice);
     }
 
     /// <summary>
-    /// Writes price with the separators and number of decimals of sample (a number such as "1.99",
-    /// "1,99" or "1.299,00"). A last separator followed by exactly three digits is taken as a
-    /// group separator.
+    /// The game's currencies by ISO 4217 code, with their signs.
     /// </summary>
-    private static string FormatLike(string sample, decimal price)
+    private static readonly Dictionary<string, KeyValuePair<IsoCurrencyCode, string>> Currencies = new Dictionary<string, KeyValuePair<IsoCurrencyCode, string>>()
     {
-        int decimalIndex = sample.LastIndexOfAny(new char[] { '.', ',' });
-        int decimals = 0;
-        string decimalSeparator = "";
-        if (decimalIndex >= 0)
-        {
-            int digitsAfter = sample.Length - decimalIndex - 1;
-            if (digitsAfter != 3)
-            {
-                decimals = digitsAfter;
-                decimalSeparator = sample[decimalIndex].ToString();
-            }
-            else
-            {
-                decimalIndex = -1;
-            }
-        }
-
-        string groupSeparator = "";
-        string integerSample = decimalIndex >= 0 ? sample.Substring(0, decimalIndex) : sample;
-        foreach (char c in integerSample)
-        {
-            if (!char.IsDigit(c))
-            {
-                groupSeparator = c.ToString();
-                break;
-            }
-        }
-
-        decimal rounded = decimal.Round(price, decimals, System.MidpointRounding.AwayFromZero);
-        string plain = rounded.ToString("F" + decimals, CultureInfo.InvariantCulture);
-        string integerPart = decimals > 0 ? plain.Substring(0, plain.IndexOf('.')) : plain;
-        string fractionPart = decimals > 0 ? plain.Substring(plain.IndexOf('.') + 1) : "";
-
-        StringBuilder result = new StringBuilder();
-        for (int i = 0; i < integerPart.Length; i++)
-        {
-            if (groupSeparator.Length > 0 && i > 0 && (integerPart.Length - i) % 3 == 0)
-            {
-                result.Append(groupSeparator);
-            }
-            result.Append(integerPart[i]);
-        }
-        if (decimals > 0)
-        {
-            result.Append(decimalSeparator).Append(fractionPart);
-        }
-        return result.ToString();
-    }
+        { "EUR", new KeyValuePair<IsoCurrencyCode, string>(IsoCurrencyCode.Europe, "€") },
+        { "USD", new KeyValuePair<IsoCurrencyCode, string>(IsoCurrencyCode.UnitedStates, "$") },
+        { "GBP", new KeyValuePair<IsoCurrencyCode, string>(IsoCurrencyCode.UnitedKingdom, "£") },
+    };
 }

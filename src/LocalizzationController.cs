@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,7 +13,6 @@ public class LocalizzationController : MonoBehaviour
     public static LocalizzationController Instance { get; private set; }
 
     private Dictionary<string, string> strings;
-    private string stringsLang;
 
     public string Lang
     {
@@ -39,40 +37,17 @@ public class LocalizzationController : MonoBehaviour
             return key;
         }
 
-        if (args == null || args.Length == 0)
-        {
-            return value;
-        }
-
-        try
-        {
-            return string.Format(value, args);
-        }
-        catch (FormatException)
-        {
-            Debug.Log("LocalizzationController - bad format for key: " + key);
-            return value;
-        }
+        return string.Format(value, args);
     }
 
     /// <summary>
-    /// Loaded on first use and again if the language changed; a language without a file falls back
-    /// to English.
+    /// Loaded on first use.
     /// </summary>
     private Dictionary<string, string> Strings()
     {
-        string lang = Lang;
-        if (strings == null || stringsLang != lang)
+        if (strings == null)
         {
-            TextAsset asset = Resources.Load<TextAsset>("Localization/" + lang);
-            if (asset == null && lang != "en")
-            {
-                Debug.Log("LocalizzationController - no strings for " + lang + ", using en");
-                asset = Resources.Load<TextAsset>("Localization/en");
-            }
-
-            strings = Parse(asset != null ? asset.text : string.Empty);
-            stringsLang = lang;
+            strings = Parse(Resources.Load<TextAsset>("Localization/" + Lang).text);
         }
 
         return strings;
