@@ -5,7 +5,7 @@ using UnityEngine;
 namespace TMPro
 {
     /// <summary>
-    /// Accepts only ASCII 0-9 and moves the caret past it. (char)0 signals rejection.
+    /// Accepts only ASCII 0-9, appends it and moves the caret past it. (char)0 signals rejection.
     /// </summary>
     [Serializable]
     public class TMP_DigitValidator : TMP_InputValidator
@@ -15,6 +15,7 @@ namespace TMPro
         {
             if (ch >= '0' && ch <= '9')
             {
+                text += ch;
                 pos += 1;
                 return ch;
             }
