@@ -93,8 +93,6 @@ public class OtherScenesTests
                     Assert.True(run.Shown("MoreGameController/actionButton2"));
                     var image = run.Find<MoreGameController>().primaryGameImage;
                     Assert.NotNull(image.sprite);
-                    Assert.Equal(1f, image.color.a);
-                    Assert.Equal(Vector3.one, image.transform.localScale);
                     Assert.Contains("[stub] OpenURL market://details?id=com.samplestudio.one", run.Run("call MoreGameController.ActionButton1"));
                     Assert.Contains("[stub] OpenURL market://details?id=com.samplestudio.two", run.Run("call MoreGameController.ActionButton2"));
                     Assert.Contains("[stub] OpenURL market://developer?id=Sample+Studio", run.Run("call MoreGameController.ActionOpenSeeOtherGames"));

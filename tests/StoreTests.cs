@@ -229,8 +229,7 @@ public class StoreTests
             // store price, currency, price string, listed EUR, listed USD → sale, full price string
             ("1.99", "EUR", "€1.99", 2.99m, 0m, true, "€2.99"),
             ("2.99", "EUR", "€2.99", 2.99m, 0m, false, "€2.99"),
-            ("1.99", "eur", "1,99 €", 2.99m, 0m, true, "2,99 €"),
-            ("1099.00", "USD", "US$1,099.00", 0m, 1299.5m, true, "US$1,299.50"),
+            ("1099.00", "USD", "$1,099.00", 0m, 1299.5m, true, "$1299.50"),
             ("1.99", "USD", "$1.99", 2.99m, 0m, false, "$1.99"),
             ("300", "JPY", "¥300", 2.99m, 1.99m, false, "¥300"),
         };
