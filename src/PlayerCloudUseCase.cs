@@ -527,10 +527,10 @@ public class PlayerCloudUseCase
             // handle success or failure
             if (success)
             {
-                // The stored flag is what report calls check (the live sign-in state is not), so
-                // it is set before the score and stage merges, which report to the leaderboards.
-                PlayerPrefs.SetInt("GameSocialConnect", 1);
+                // Score and stage merges run in sequence. The stored flag is what later report
+                // calls check; the live sign-in state is not checked.
                 GameSocialSyncBestScore();
+                PlayerPrefs.SetInt("GameSocialConnect", 1);
             }
             else
             {
