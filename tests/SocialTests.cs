@@ -101,6 +101,7 @@ public class SocialTests : IDisposable
     {
         long value = -1;
         PlayGamesPlatform.Instance.LoadScores(board, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, d => value = d.PlayerScore.value);
+        Engine.Frame(Host.FrameTime);
         return value;
     }
 
@@ -136,6 +137,7 @@ public class SocialTests : IDisposable
             Social.ReportScore(4, StageBoard, null);
         }))
         {
+            run.Run("wait 0.1");
             Assert.Equal("500", run.Text("MainController/scoreText"));
             Assert.Equal("4", run.Text("MainController/bestLevelText"));
 
@@ -204,7 +206,7 @@ public class SocialTests : IDisposable
             PlayerPrefs.SetInt("GameSocialConnect", 0);
             Assert.DoesNotContain("[stub] leaderboard", run.Run("call MainController.ActionShowLeaderboards"));
             Assert.Equal(1, PlayerPrefs.GetInt("GameSocialConnect"));
-            Assert.Contains(ScoreBoard + "=900", run.Run("call MainController.ActionShowLeaderboards"));
+            Assert.Contains(ScoreBoard + "=900", run.Run("wait 0.1", "call MainController.ActionShowLeaderboards"));
         }
     }
 
@@ -263,6 +265,7 @@ public class SocialTests : IDisposable
 
             var listener = new Listener();
             new PlayerCloudUseCase(listener).ForceSync();
+            run.Run("wait 0.1");
 
             Assert.True(listener.Synced);
             Assert.Equal(score.Max(), PlayerPrefs.GetInt("player_score"));

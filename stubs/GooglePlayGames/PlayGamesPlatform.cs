@@ -51,7 +51,8 @@ namespace GooglePlayGames
         {
             long best;
             BestScores.TryGetValue(leaderboardId, out best);
-            callback?.Invoke(new LeaderboardScoreData { PlayerScore = new Score(best) });
+            // The service answers in a later frame, as over the network.
+            UnityEngine.Engine.Later(() => callback?.Invoke(new LeaderboardScoreData { PlayerScore = new Score(best) }));
         }
 
         private class Score : IScore

@@ -14,6 +14,7 @@ namespace UnityEngine
         private static readonly List<GameObject> objects = new List<GameObject>();
         private static readonly List<Coroutine> coroutines = new List<Coroutine>();
         private static readonly List<Object> toDestroy = new List<Object>();
+        private static readonly List<Action> later = new List<Action>();
         private static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         private static bool building;
         private static string sceneToLoad;
@@ -31,6 +32,7 @@ namespace UnityEngine
             objects.Clear();
             coroutines.Clear();
             toDestroy.Clear();
+            later.Clear();
             Exceptions.Clear();
             sceneToLoad = null;
             ActiveScene = "";
@@ -88,6 +90,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Runs an answer of a stand-in service at the start of the next frame.</summary>
+        internal static void Later(Action action)
+        {
+            later.Add(action);
+        }
+
         internal static void RequestScene(string name)
         {
             sceneToLoad = name;
@@ -100,6 +108,11 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Input.NextFrame();
+            foreach (var action in later.ToList())
+            {
+                later.Remove(action);
+                action();
+            }
             var scripts = objects.ToList().SelectMany(go => go.components.OfType<MonoBehaviour>().ToList()).ToList();
             foreach (var mb in scripts)
             {
