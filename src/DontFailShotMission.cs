@@ -18,6 +18,7 @@ public class DontFailShotMission: BaseLevelMission
 
     public override int CheckForEmptyHit()
     {
+        missionCompleted = false;
         return MissionResponse.GAMEOVER;
     }
 }
