@@ -693,10 +693,16 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
     }
 
     /// <summary>
-    /// Banks run coins, saves the game and shows the stage result with the three mission states.
+    /// Banks run coins, saves the game and shows the stage result with the three mission states. A
+    /// mission counts as completed only if no hit, escape or miss failed it and its own check
+    /// passes, so the counting missions need their number of hits.
     /// </summary>
     void StageCompleted() {
         TrackingRepository.Instance.GameStageCompleted(GameModel.stage);
+
+        GameModel.mission1Completed &= mission1.MissionCompleted;
+        GameModel.mission2Completed &= mission2.MissionCompleted;
+        GameModel.mission3Completed &= mission3.MissionCompleted;
 
         int beforeScore = GameModel.score;
         int score = GameUseCase.UpdateScore(true);
