@@ -707,6 +707,7 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
         int beforeScore = GameModel.score;
         int score = GameUseCase.UpdateScore(true);
 		bool newBestScore = score > playerRepository.GetScore();
+		GameModel.isNewRecord = newBestScore;
 
 		playerRepository.AddCoins(GameModel.coins);
 
