@@ -179,17 +179,11 @@ public static class GameUseCase {
   }
 
   /// <summary>
-  /// Writes the two life counts and what resuming used up (the grown price and the spent video
-  /// buttons), so a run reloaded from the save, as after the shop, keeps them without saving the
-  /// rest of the run.
+  /// Writes only the two life counts, so losing a life persists without saving the rest of the run.
   /// </summary>
   public static void UpdateLives () {
     PlayerPrefs.SetInt(KEY_SAVE_GAME_LIVES, GameModel.lives);
     PlayerPrefs.SetInt(KEY_SAVE_GAME_EXTRA_LIVES, GameModel.gameLives);
-    PlayerPrefs.SetInt(KEY_VIDEO_1_ENABLED, GameModel.video1Enabled ? 1 : 0);
-    PlayerPrefs.SetInt(KEY_VIDEO_2_ENABLED, GameModel.video2Enabled ? 1 : 0);
-    PlayerPrefs.SetInt(KEY_VIDEO_3_ENABLED, GameModel.video3Enabled ? 1 : 0);
-    PlayerPrefs.SetInt(KEY_SAVE_GAME_COINS_FOR_RESUME, GameModel.coinsForResume);
   }
 
   /// <summary>
