@@ -18,7 +18,6 @@ public class DontFailShotMission: BaseLevelMission
 
     public override int CheckForEmptyHit()
     {
-        missionCompleted = false;
         return MissionResponse.GAMEOVER;
     }
 }
