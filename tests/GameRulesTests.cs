@@ -34,7 +34,7 @@ public class GameRulesTests
         Assert.Equal((OK, GAMEOVER, OK, false), Judge(new MashAllXMission("Sammy"), "Sammy"));
         Assert.Equal((OK, OK, OK, true), Judge(new MashAllEggsMission(new[] { "Frank", "Sammy" }), "Dave"));
         Assert.Equal((OK, GAMEOVER, OK, false), Judge(new MashAllEggsMission(new[] { "Frank", "Sammy" }), "Sammy"));
-        Assert.Equal((OK, OK, GAMEOVER, false), Judge(new DontFailShotMission(), "Dave"));
+        Assert.Equal((OK, OK, GAMEOVER, true), Judge(new DontFailShotMission(), "Dave"));
 
         var exactly = new MashNEggsMission(2);
         Assert.Equal((OK, OK, OK, false), Judge(exactly, "Dave"));

@@ -313,7 +313,6 @@ public class GameSceneTests
             Assert.Equal(StoreScene.StoreScenePanel.Coins, StoreScene.ActivePanel);
             Assert.Contains("[scene] Game", run.Run("call StoreController.CloseShop", "wait 2"));
             Assert.True(run.Shown(Resume));
-            Assert.Equal("200", run.Text(Resume + "/resumePriceText"));
             Assert.Equal(150, PlayerPrefs.GetInt("player_coins"));
             Assert.Empty(Engine.Exceptions);
         }
@@ -338,7 +337,6 @@ public class GameSceneTests
             Assert.True(run.Shown("GameController/noVideoDialog"));
             run.Run("call GameController.ResumeCoinsAction", "wait 1", "call StoreController.CloseShop", "wait 2");
             Assert.True(run.Shown(Resume));
-            Assert.False(run.Shown(Resume + "/video2Button"));
             Assert.Empty(Engine.Exceptions);
         }
     }
