@@ -1,5 +1,5 @@
-// Stand-in for the Google Mobile Ads SDK: the full-screen interstitial ad. A load succeeds at once
-// and raises OnAdLoaded (or OnAdFailedToLoad while MobileAds.NoFill); Show raises OnAdClosed.
+// Stand-in for the Google Mobile Ads SDK: the full-screen ads. A load succeeds at once and raises
+// OnAdLoaded (or OnAdFailedToLoad while MobileAds.NoFill); an interstitial's Show raises OnAdClosed.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -9,13 +9,40 @@ namespace GoogleMobileAds.Api
         public string Message { get; set; }
     }
 
-    public class InterstitialAd
+    public abstract class FullScreenAd
     {
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdClosed;
 
-        private bool loaded;
+        protected bool loaded;
+
+        protected void Load()
+        {
+            loaded = !MobileAds.NoFill;
+            if (loaded)
+            {
+                OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            }
+            else
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+            }
+        }
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        protected void Close()
+        {
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
         private bool destroyed;
 
         public InterstitialAd(string adUnitId)
@@ -24,25 +51,10 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            if (destroyed)
+            if (!destroyed)
             {
-                return;
+                Load();
             }
-            if (MobileAds.NoFill)
-            {
-                loaded = false;
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-            }
-            else
-            {
-                loaded = true;
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
         }
 
         public void Show()
@@ -53,7 +65,7 @@ namespace GoogleMobileAds.Api
             }
             // Used up before the event, so a handler may load the next one.
             loaded = false;
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Close();
         }
 
         public void Destroy()

@@ -11,7 +11,7 @@ namespace GoogleMobileAds.Api
         public double Amount { get; set; }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
         /// <summary>
         /// Test setting: while true the viewer closes the video before the reward.
@@ -20,15 +20,10 @@ namespace GoogleMobileAds.Api
 
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
-        public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
-
-        private bool loaded;
 
         private RewardBasedVideoAd()
         {
@@ -36,21 +31,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            if (MobileAds.NoFill)
-            {
-                loaded = false;
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "No fill" });
-            }
-            else
-            {
-                loaded = true;
-                OnAdLoaded?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        public bool IsLoaded()
-        {
-            return loaded;
+            Load();
         }
 
         public void Show()
@@ -67,7 +48,7 @@ namespace GoogleMobileAds.Api
             {
                 OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
             }
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Close();
         }
     }
 }
