@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -39,7 +40,7 @@ public class Host
             return !Engine.QuitRequested;
         }
         Console.WriteLine("> " + line);
-        var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var words = Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
         switch (words[0])
         {
             case "wait":
@@ -69,32 +70,48 @@ public class Host
         return !Engine.QuitRequested;
     }
 
-    /// <summary>Calls a public method of the first active component of that type, as a button does.</summary>
+    /// <summary>
+    /// Calls a public method of the first active component of that type, as a button does. A type
+    /// of the game that is no component (a static class, a validator asset) is called directly;
+    /// then what the method gives back, and its ref arguments, are printed.
+    /// </summary>
     public void Call(string target, string[] args)
     {
         var dot = target.LastIndexOf('.');
         var typeName = target.Substring(0, dot);
         var methodName = target.Substring(dot + 1);
-        var component = Engine.AllObjects.ToList()
+        object instance = Engine.AllObjects.ToList()
             .Where(go => go.activeInHierarchy)
             .SelectMany(go => go.GetComponents<Component>())
             .FirstOrDefault(c => c.GetType().Name == typeName);
-        if (component == null)
+        var type = instance?.GetType() ?? typeof(GameController).Assembly.GetTypes()
+            .FirstOrDefault(t => t.Name == typeName && !typeof(Component).IsAssignableFrom(t));
+        if (type == null)
         {
             Console.WriteLine("no active " + typeName);
             return;
         }
-        var method = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+        var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
         if (method == null)
         {
             Console.WriteLine("no method " + target + " with " + args.Length + " arguments");
             return;
         }
-        var values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+        if (instance == null && !method.IsStatic)
+        {
+            instance = Activator.CreateInstance(type);
+        }
+        var parameters = method.GetParameters();
+        var values = parameters.Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
         try
         {
-            method.Invoke(component, values);
+            var result = method.Invoke(instance, values);
+            if (!(instance is Component) && (result != null || parameters.Any(p => p.ParameterType.IsByRef)))
+            {
+                var refs = parameters.Where(p => p.ParameterType.IsByRef).Select(p => " " + p.Name + "=\"" + values[p.Position] + "\"");
+                Console.WriteLine("= " + (result is char c && c == 0 ? "(rejected)" : result) + string.Concat(refs));
+            }
         }
         catch (TargetInvocationException e)
         {
@@ -105,6 +122,7 @@ public class Host
 
     private static object Convert(string arg, Type type)
     {
+        type = type.IsByRef ? type.GetElementType() : type;
         if (type.IsEnum)
         {
             return Enum.Parse(type, arg);
