@@ -11,7 +11,7 @@ public class InAppPurchaseUseCase : IStoreListener
     private InAppPurchaseListener listener;
 
     /// <summary>
-    /// The use case's products keyed by ProductId, in the order they were given.
+    /// The use case's products keyed by ProductId.
     /// </summary>
     private Dictionary<string, InAppBaseProduct> products = new Dictionary<string, InAppBaseProduct>();
 
@@ -46,42 +46,19 @@ public class InAppPurchaseUseCase : IStoreListener
         UnityPurchasing.Initialize(this, builder);
     }
 
-    private bool IsInitialized()
-    {
-        return controller != null && extensions != null;
-    }
-
     /// <summary>
     /// The answer is OnInAppPurchaseSuccess or OnInAppPurchaseFailed; it fails at once when the
-    /// store is not initialized or the id is not one of the products.
+    /// store is not initialized.
     /// </summary>
     public void PurchaseProduct(string productId)
     {
-        InAppBaseProduct product = null;
-        if (!products.TryGetValue(productId ?? "", out product))
-        {
-            Debug.Log("InAppPurchaseUseCase - Purchase " + productId + " FAILED: unknown product");
-            NotifyFailed(null);
-            return;
-        }
-
-        if (!IsInitialized())
-        {
-            Debug.Log("InAppPurchaseUseCase - Purchase " + productId + " FAILED: not initialized");
-            NotifyFailed(product);
-            return;
-        }
-
-        Product storeProduct = controller.products.WithID(productId);
-        if (storeProduct == null || !storeProduct.availableToPurchase)
-        {
-            Debug.Log("InAppPurchaseUseCase - Purchase " + productId + " FAILED: product not available");
-            NotifyFailed(product);
-            return;
-        }
-
         Debug.Log("InAppPurchaseUseCase - Purchase " + productId);
-        controller.InitiatePurchase(storeProduct);
+        if (controller == null)
+        {
+            listener.OnInAppPurchaseFailed(products[productId]);
+            return;
+        }
+        controller.InitiatePurchase(controller.products.WithID(productId));
     }
 
     /// <summary>
@@ -90,22 +67,14 @@ public class InAppPurchaseUseCase : IStoreListener
     /// </summary>
     public void RestorePurchases()
     {
-        if (!IsInitialized())
+        if (extensions == null)
         {
             Debug.Log("InAppPurchaseUseCase - RestorePurchases FAILED: not initialized");
             return;
         }
 
-        IAppleExtensions apple = extensions.GetExtension<IAppleExtensions>();
-        if (apple == null)
-        {
-            Debug.Log("InAppPurchaseUseCase - RestorePurchases FAILED: not supported");
-            return;
-        }
-
-        Debug.Log("InAppPurchaseUseCase - RestorePurchases");
         restoring = true;
-        apple.RestoreTransactions(result =>
+        extensions.GetExtension<IAppleExtensions>().RestoreTransactions(result =>
         {
             restoring = false;
             Debug.Log("InAppPurchaseUseCase - RestorePurchases finished: " + result);
@@ -114,6 +83,9 @@ public class InAppPurchaseUseCase : IStoreListener
 
     #region IStoreListener
 
+    /// <summary>
+    /// Each product takes the store's price; a product the store does not sell keeps none.
+    /// </summary>
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
     {
         Debug.Log("InAppPurchaseUseCase - OnInitialized");
@@ -128,70 +100,38 @@ public class InAppPurchaseUseCase : IStoreListener
                 product.SetStorePrice(storeProduct.metadata.localizedPrice,
                     storeProduct.metadata.isoCurrencyCode, storeProduct.metadata.localizedPriceString);
             }
-            else
-            {
-                Debug.Log("InAppPurchaseUseCase - Product not available: " + product.ProductId);
-            }
         }
 
-        if (listener != null)
-        {
-            listener.OnInAppPurchaseInizializedSuccess(new Dictionary<string, InAppBaseProduct>(products));
-        }
+        listener.OnInAppPurchaseInizializedSuccess(new Dictionary<string, InAppBaseProduct>(products));
     }
 
     public void OnInitializeFailed(InitializationFailureReason error)
     {
         Debug.Log("InAppPurchaseUseCase - OnInitializeFailed: " + error);
-        if (listener != null)
-        {
-            listener.OnInAppPurchaseInizializedFailure();
-        }
+        listener.OnInAppPurchaseInizializedFailure();
     }
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e)
     {
-        string productId = e.purchasedProduct.definition.id;
-        InAppBaseProduct product = null;
-        if (!products.TryGetValue(productId, out product))
+        InAppBaseProduct product = products[e.purchasedProduct.definition.id];
+        if (restoring)
         {
-            Debug.Log("InAppPurchaseUseCase - ProcessPurchase: unknown product " + productId);
-            return PurchaseProcessingResult.Complete;
+            Debug.Log("InAppPurchaseUseCase - Restored " + product.ProductId);
+            listener.OnInAppPurchaseRestored(product);
         }
-
-        if (listener != null)
+        else
         {
-            if (restoring)
-            {
-                Debug.Log("InAppPurchaseUseCase - Restored " + productId);
-                listener.OnInAppPurchaseRestored(product);
-            }
-            else
-            {
-                Debug.Log("InAppPurchaseUseCase - Purchased " + productId);
-                listener.OnInAppPurchaseSuccess(product);
-            }
+            Debug.Log("InAppPurchaseUseCase - Purchased " + product.ProductId);
+            listener.OnInAppPurchaseSuccess(product);
         }
         return PurchaseProcessingResult.Complete;
     }
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
     {
-        string productId = product != null ? product.definition.id : "";
-        Debug.Log("InAppPurchaseUseCase - OnPurchaseFailed " + productId + ": " + failureReason);
-
-        InAppBaseProduct failed = null;
-        products.TryGetValue(productId, out failed);
-        NotifyFailed(failed);
+        Debug.Log("InAppPurchaseUseCase - OnPurchaseFailed " + product.definition.id + ": " + failureReason);
+        listener.OnInAppPurchaseFailed(products[product.definition.id]);
     }
 
     #endregion
-
-    private void NotifyFailed(InAppBaseProduct product)
-    {
-        if (listener != null)
-        {
-            listener.OnInAppPurchaseFailed(product);
-        }
-    }
 }

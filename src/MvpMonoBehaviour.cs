@@ -29,18 +29,12 @@ public abstract class MvpMonoBehaviour<P, V> : MonoBehaviour where P : MvpPresen
 
     public virtual void Start()
     {
-        if (presenter != null)
-        {
-            presenter.Start();
-        }
+        presenter.Start();
     }
 
     public virtual void Update()
     {
-        if (presenter != null)
-        {
-            presenter.Update();
-        }
+        presenter.Update();
     }
 
     /// <summary>
@@ -49,11 +43,8 @@ public abstract class MvpMonoBehaviour<P, V> : MonoBehaviour where P : MvpPresen
     /// </summary>
     public virtual void OnDestroy()
     {
-        if (presenter != null)
-        {
-            presenter.OnDestroy();
-            presenter.setView(null);
-        }
+        presenter.OnDestroy();
+        presenter.setView(null);
     }
 
     public abstract MonoBehaviour MonoBehaviour();
