@@ -71,9 +71,9 @@ public class Host
     }
 
     /// <summary>
-    /// Calls a public method of the first active component of that type, as a button does. A type
-    /// of the game that is no component (a static class, a validator asset) is called directly;
-    /// then what the method gives back, and its ref arguments, are printed.
+    /// Calls a public method of the first active component of that type, as a button does. The
+    /// screen capture and the input validators, which no button reaches, are called directly; then
+    /// what the method gives back, and its ref arguments, are printed.
     /// </summary>
     public void Call(string target, string[] args)
     {
@@ -85,7 +85,7 @@ public class Host
             .SelectMany(go => go.GetComponents<Component>())
             .FirstOrDefault(c => c.GetType().Name == typeName);
         var type = instance?.GetType() ?? typeof(GameController).Assembly.GetTypes()
-            .FirstOrDefault(t => t.Name == typeName && !typeof(Component).IsAssignableFrom(t));
+            .FirstOrDefault(t => t.Name == typeName && (t == typeof(zzTransparencyCapture) || typeof(TMPro.TMP_InputValidator).IsAssignableFrom(t)));
         if (type == null)
         {
             Console.WriteLine("no active " + typeName);
