@@ -74,13 +74,6 @@ namespace UnityEngine.Purchasing
                     return product;
                 }
             }
-            foreach (Product product in products)
-            {
-                if (product.definition.storeSpecificIds.Contains(id))
-                {
-                    return product;
-                }
-            }
             return null;
         }
     }
