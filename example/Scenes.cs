@@ -14,13 +14,15 @@ public static class Scenes
     public static void Build(string name)
     {
         Console.WriteLine("[scene] " + name);
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
         switch (name)
         {
             case "Main":
                 MainScene();
                 break;
             case "Game":
-                Game();
+                Game(camera);
                 break;
             case "Store":
                 Store();
@@ -70,16 +72,15 @@ public static class Scenes
         Fill(rate);
     }
 
-    static void Game()
+    static void Game(GameObject camera)
     {
         var game = Root<GameController>("GameController");
         Root<LocalizzationController>("LocalizzationController");
         game.audioController = Root<AudioController>("AudioController");
         game.fadeControllerGameObject = new GameObject("Fade");
         game.fadeControllerGameObject.AddComponent<FadeController>();
-        game.mainCamera = new GameObject("Main Camera") { tag = "MainCamera" };
-        game.mainCamera.AddComponent<Camera>();
-        game.mainCamera.AddComponent<ObjectShaker>();
+        game.mainCamera = camera;
+        camera.AddComponent<ObjectShaker>();
         var ground = new GameObject("Ground");
         ground.AddComponent<Collider>().size = new Vector3(200, 0.2f, 200);
         for (int i = 0; i < EggKinds.Length; i++)

@@ -159,6 +159,10 @@ public class CompleteDialog : MonoBehaviour
             newRecord.delay = delay + 0.4f;
             newRecord.Stamp();
         }
+        else
+        {
+            newRecord.SetEnabled(false);
+        }
     }
 
 	/// <summary>

@@ -50,6 +50,8 @@ public class GameOverDialog : MonoBehaviour
 
         if (isNewRecord) {
             newRecord.Stamp();
+        } else {
+            newRecord.SetEnabled(false);
         }
 
         // The restart button is offered only on stage 1.

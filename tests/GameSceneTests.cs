@@ -219,6 +219,12 @@ public class GameSceneTests
             Assert.Equal("Don't mash Willow", run.Text(Dialog + "missionText1"));
             run.Run("call GameController.PlayAction", "wait 4");
             Assert.True(Running().Min(e => e.speedMin) > speed);
+
+            // Stage 2 under a higher best score shows no record stamp.
+            PlayerPrefs.SetInt("player_score", 100000);
+            PlayUntil(() => run.Shown(done.TrimEnd('/')), "Willow");
+            run.Run("wait 2");
+            Assert.False(run.Shown(done + "newRecord/stamp"));
             Assert.Empty(Engine.Exceptions);
         }
     }
@@ -277,6 +283,11 @@ public class GameSceneTests
             Assert.False(run.Shown(over.TrimEnd('/')));
             Assert.Equal("1s", run.Text(Dialog + "stageNumber"));
             Assert.Equal("1", run.Text("GameController/lifeGameObject"));
+
+            // A second game over under the best score shows no record stamp.
+            run.Run("call GameController.PlayAction", "wait 3.2", "tap 0 0", "wait 2");
+            Assert.Equal("0", run.Text(over + "scoreLabel"));
+            Assert.False(run.Shown(over + "newRecord/stamp"));
             Assert.Empty(Engine.Exceptions);
         }
     }

@@ -138,9 +138,8 @@ public class OtherScenesTests
     [Fact]
     public void TransparencyCaptureWritesATransparentPng()
     {
-        using (var run = new GameRun(() => PlayerPrefs.SetInt("TUTORIAL_ALREADY_SHOWN", 1)))
+        using (var run = new GameRun())
         {
-            run.Run("call MainController.ActionPlay", "wait 1");
             var file = Path.Combine(run.DataDir, "capture.png");
             Camera.main.backgroundColor = new Color(0, 0, 1, 1);
             zzTransparencyCapture.captureScreenshot(file);
