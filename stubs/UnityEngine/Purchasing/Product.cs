@@ -63,7 +63,7 @@ namespace UnityEngine.Purchasing
         }
 
         /// <summary>
-        /// The product with that id or store-specific id; null when none was configured.
+        /// The product with that id; null when none was configured.
         /// </summary>
         public Product WithID(string id)
         {
