@@ -133,7 +133,7 @@ public class AdMobUseCase
     /// </summary>
     public static void HandleOnAdOpened(object sender, EventArgs args)
     {
-        if (bannerHomeView != null && !bannerInited)
+        if (bannerHomeView != null && bannerInited)
         {
             HideBanner();
         }
@@ -145,6 +145,10 @@ public class AdMobUseCase
     /// </summary>
     public static void HandleOnAdClosed(object sender, EventArgs args)
     {
+        if (bannerHomeView != null && bannerInited)
+        {
+            ShowBanner();
+        }
     }
 
     /// <summary>

@@ -38,5 +38,8 @@ public class AudioFade : MonoBehaviour
 
             yield return new WaitForEndOfFrame();
         }
+
+        // The loop can stop a frame short of the end, so the end volume is set here.
+        audioSource.volume = end;
     }
 }

@@ -56,7 +56,7 @@ public class EggController : MonoBehaviour {
 
 		Animator eggModelAnimator = eggModel.GetComponent<Animator>();
 		if (eggModelAnimator) {
-			eggModelAnimator.speed = Mathf.Lerp(this.animSpeedMin, this.animSpeedMax, speedLevel * GameModel.slowPowerValue);
+			eggModelAnimator.speed = Mathf.Lerp(this.animSpeedMin, this.animSpeedMax, speedLevel) * GameModel.slowPowerValue;
 		}
 
 		if (this.running) {

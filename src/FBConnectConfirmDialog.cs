@@ -23,8 +23,7 @@ public class FBConnectConfirmDialog : MonoBehaviour
 
     public void HideDialog()
     {
-        // Click also plays inside HideDialog(bool), so this path plays it twice.
-        uifxController.ButtonClick();
+        // HideDialog(bool) plays the click.
         HideDialog(false);
     }
 

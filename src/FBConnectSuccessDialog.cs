@@ -37,8 +37,7 @@ public class FBConnectSuccessDialog : MonoBehaviour
 
     public void HideDialog()
     {
-        // Click plays here and again in HideDialog(bool).
-        uifxController.ButtonClick();
+        // HideDialog(bool) plays the click.
         HideDialog(false);
     }
 
@@ -85,16 +84,15 @@ public class FBConnectSuccessDialog : MonoBehaviour
         Debug.Log(url + "\t" + www.error);
         yield return www;
 
-        // Only completion is checked; a failed request still produces a texture and a sprite.
-        if (www.isDone)
+        // A failed download keeps the avatar as it is.
+        if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             Debug.Log("waiting" + www.bytesDownloaded);
-            Texture2D photo = new Texture2D(avatarSize, avatarSize);
-            photo = www.texture;
-            // Sprite rect assumes the texture is avatarSize by avatarSize; a smaller image would
-            // make Sprite.Create fail.
-            avatar.sprite = Sprite.Create(photo, new Rect(0, 0, avatarSize, avatarSize), new Vector2(0, 0));
+            Texture2D photo = www.texture;
+            // The rect covers the whole picture, whatever size the server sent.
+            avatar.sprite = Sprite.Create(photo, new Rect(0, 0, photo.width, photo.height), new Vector2(0, 0));
         }
+        www.Dispose();
     }
 
 }

@@ -37,13 +37,14 @@ public class FBFriendItem : MonoBehaviour
         Debug.Log(url + "\t" + www.error);
         yield return www;
 
-        if (www.isDone)
+        // A failed download keeps the avatar as it is.
+        if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             Debug.Log("waiting" + www.bytesDownloaded);
-            Texture2D photo = new Texture2D(avatarSize, avatarSize);
-            photo = www.texture;
-            // The rect needs a texture of at least avatarSize in both sides.
-            avatar.sprite = Sprite.Create(photo, new Rect(0, 0, avatarSize, avatarSize), new Vector2(0, 0));
+            Texture2D photo = www.texture;
+            // The rect covers the whole picture, whatever size the server sent.
+            avatar.sprite = Sprite.Create(photo, new Rect(0, 0, photo.width, photo.height), new Vector2(0, 0));
         }
+        www.Dispose();
     }
 }

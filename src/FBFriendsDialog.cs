@@ -90,8 +90,7 @@ public class FBFriendsDialog : MonoBehaviour
 
     public void HideDialog()
     {
-        // Click plays here and again in HideDialog(bool).
-        uifxController.ButtonClick();
+        // HideDialog(bool) plays the click.
         HideDialog(false);
     }
 

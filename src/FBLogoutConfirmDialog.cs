@@ -22,8 +22,7 @@ public class FBLogoutConfirmDialog : MonoBehaviour
 
     public void HideDialog()
     {
-        // Click plays here and again in HideDialog(bool).
-        uifxController.ButtonClick();
+        // HideDialog(bool) plays the click.
         HideDialog(false);
     }
 

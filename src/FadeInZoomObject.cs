@@ -76,5 +76,9 @@ public class FadeInZoomObject : MonoBehaviour
 
             yield return null;
         }
+
+        // The loop stops one frame short of the end, so the end values are set here.
+        image.color = new Color(image.color.r, image.color.g, image.color.b, alphaEnd);
+        gameObject.transform.localScale = new Vector3(zoomEnd, zoomEnd, zoomEnd);
     }
 }

@@ -384,10 +384,9 @@ public class GameController : MvpMonoBehaviour<GamePresenter, GameView>, GameVie
     }
 
     /// <summary>
-    /// Both overloads play a click, so closing through this one plays the click sound twice.
+    /// The overload plays the click.
     /// </summary>
     public void ExitConfirmDialogClose() {
-        audioController.Click();
         ExitConfirmDialogClose(false);
     }
 

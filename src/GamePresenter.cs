@@ -258,7 +258,7 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
         bool missionFailed = true;
 
         // Every mission is checked for the same hit, so one tap can fail several missions and call
-        // checkGameOver more than once.
+        // checkGameOver more than once; it ends the game only once.
         egg.GetComponent<EggController>().hit(egg.tag);
 		int missionResponse = mission1.CheckForHitEgg(egg);
 		if (missionResponse == MissionResponse.FAILED) {
@@ -397,6 +397,9 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
 	/// </summary>
 	bool checkGameOver() {
 		Debug.Log("checkGameOver");
+
+        // Once the run has ended, a further mission failing on the same tap changes nothing.
+        if (!isRunning) return false;
 
         if (GameUseCase.LostLife() <= 0) {
 			isRunning = false;

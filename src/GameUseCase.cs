@@ -40,6 +40,7 @@ public static class GameUseCase {
     GameModel.mission1Completed = true;
     GameModel.mission2Completed = true;
     GameModel.mission3Completed = true;
+    GameModel.eggSoundLocked = false;
     InitGame();
   }
   /// <summary>

@@ -202,7 +202,7 @@ public class MainPresenter : MvpPresenter<MainView>, InAppPurchaseListener, Play
         if (playerRepository.IsFacebookLogged())
         {
             // The friends list is fetched once and kept for the rest of the scene; the loading
-            // view stays up until OnGetFriendsListCompleted hides it.
+            // view stays up until OnGetFriendsListCompleted or OnGetFriendsListFailure hides it.
             if (friends != null)
             {
                 getView().ShowFriendsDialog();
@@ -523,7 +523,7 @@ public class MainPresenter : MvpPresenter<MainView>, InAppPurchaseListener, Play
 
     void PlayerCloudUseCaseListener.OnGetFriendsListFailure()
     {
-        
+        getView().HideLoading();
     }
     
     #endregion

@@ -107,7 +107,7 @@ public class MoreGameController : MonoBehaviour {
             byte[] result = req.downloadHandler.data;
             // Network or HTTP errors are not checked, so a failed request reaches the parser as an
             // empty or error body.
-            var json = System.Text.Encoding.Default.GetString(result);
+            var json = System.Text.Encoding.UTF8.GetString(result);
             MoreGamesModel moreGames = JsonUtility.FromJson<MoreGamesModel>(json);
             // Both games must be present; otherwise the loading indicator stays on and no buttons
             // appear.
@@ -140,9 +140,15 @@ public class MoreGameController : MonoBehaviour {
         yield return www;
 
         // One image holds both games: the primary one at y 1118 and the secondary one at y 94,
-        // each 1486×930. The image must be at least 2048 tall, or Sprite.Create rejects the rect.
-        this.primaryGameImage.sprite = Sprite.Create(www.texture, new Rect(0, 1118, 1486, 930), new Vector2(0, 0));
-        this.secondaryGameImage.sprite = Sprite.Create(www.texture, new Rect(0, 94, 1486, 930), new Vector2(0, 0));
+        // each 1486×930. The image must be at least 2048 tall, or Sprite.Create rejects the rect, so
+        // a failed download or a smaller image leaves the images as they are.
+        Texture2D texture = www.texture;
+        if (string.IsNullOrEmpty(www.error) && texture.width >= 1486 && texture.height >= 2048)
+        {
+            this.primaryGameImage.sprite = Sprite.Create(texture, new Rect(0, 1118, 1486, 930), new Vector2(0, 0));
+            this.secondaryGameImage.sprite = Sprite.Create(texture, new Rect(0, 94, 1486, 930), new Vector2(0, 0));
+        }
+        www.Dispose();
         this.primaryGameImage.preserveAspect = true;
         this.secondaryGameImage.preserveAspect = true;
 

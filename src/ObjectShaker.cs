@@ -9,15 +9,18 @@ public class ObjectShaker : MonoBehaviour
 
     private Vector3 _originalPos;
     private float durationTime;
+    private bool shaking;
 
     void Awake()
     {
     }
 
     public void shake(){
-        _originalPos = transform.localPosition;
+        // During a shake the position is displaced, so the rest position taken at its start is kept.
+        if (!shaking) _originalPos = transform.localPosition;
         // Stopping the running shake keeps a single coroutine moving the transform.
         StopAllCoroutines();
+        shaking = true;
         durationTime = duration;
         StartCoroutine(cShake());
     }
@@ -33,7 +36,8 @@ public class ObjectShaker : MonoBehaviour
             yield return null;
 
         }
-        // Puts the object back at the position captured when shake was called.
+        // Puts the object back at the rest position captured when the shaking began.
         transform.localPosition = _originalPos;
+        shaking = false;
     }
 }

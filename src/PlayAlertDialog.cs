@@ -21,8 +21,7 @@ public class PlayAlertDialog : MonoBehaviour
 
     public void HideDialog()
     {
-        uifxController.ButtonClick();
-
+        // HideDialog(bool) plays the click.
         HideDialog(false);
     }
 

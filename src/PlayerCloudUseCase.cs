@@ -389,6 +389,11 @@ public class PlayerCloudUseCase
                     {
                         listener.OnPlayerCloudSyncCompleted(true);
                     }
+
+                    if (autologin)
+                    {
+                        GameSocialConnect();
+                    }
                 }
                 else
                 {
@@ -668,8 +673,9 @@ public class PlayerCloudUseCase
             LeaderboardCollection.Public,
             LeaderboardTimeSpan.AllTime,
             (data) => {
-                // PlayerScore.value is a long; the int cast wraps any value outside the int range.
-                int socialBestScore = (int)data.PlayerScore.value;
+                // PlayerScore.value is a long; the int cast wraps any value outside the int range. A
+                // player who never posted a score has no PlayerScore, which counts as 0.
+                int socialBestScore = data.PlayerScore != null ? (int)data.PlayerScore.value : 0;
                 SyncBestScore(socialBestScore);
                 // Stage merge is chained after score so that OnPlayerCloudSyncCompleted(true)
                 // fires once, after both merges.
@@ -687,7 +693,7 @@ public class PlayerCloudUseCase
             LeaderboardCollection.Public,
             LeaderboardTimeSpan.AllTime,
             (data) => {
-                int socialBestLevel = (int)data.PlayerScore.value;
+                int socialBestLevel = data.PlayerScore != null ? (int)data.PlayerScore.value : 0;
                 SyncBestLevel(socialBestLevel);
                 if (listener != null)
                 {

@@ -23,12 +23,10 @@ public class RateGameDialog : MonoBehaviour
     }
 
     /// <summary>
-    /// Calls ButtonClick itself and the overload calls it again, so this path plays the click
-    /// twice.
+    /// The overload plays the click.
     /// </summary>
     public void HideDialog()
     {
-        this.uifxController.ButtonClick();
         this.HideDialog(false);
     }
 

@@ -35,10 +35,12 @@ public class Screenshot
     }
 
     public IEnumerator CaptureScreenshot(){
+        string fullPath = Application.persistentDataPath + "/" + filename;
+        // An earlier capture's file is removed first, so the wait below ends only on the new one.
+        File.Delete(fullPath);
         // The image is written later in the frame, so the file is not there when this returns.
         ScreenCapture.CaptureScreenshot(filename);
 
-        string fullPath = Application.persistentDataPath + "/" + filename;
         // Checks every 50 ms with no time limit. The loop ends only when the file can be opened.
         while (IsFileUnavailable(fullPath))
         {

@@ -198,6 +198,7 @@ public class StageRepository
                        FrankWeight = 5,
                        SammyWeight = 5,
                        BobWeight = 0.1f,
+                       LucyWeight = 0.07f,
                        MaxNumLucy = 1
 
                 };

@@ -56,8 +56,8 @@ public class StampController : MonoBehaviour {
         stamp.SetActive(true);
         particlesSystem.Play();
 
-        // Ratio runs from 0 toward 1 but never reaches it, so the last frame sits just short of
-        // alphaEnd and sizeEnd.
+        // Ratio runs from 0 toward 1 but never reaches it, so alphaEnd and sizeEnd are set after
+        // the loop.
         for (float t = 0; t < starAnimDuration; t += Time.deltaTime) {
             var ratio = t / starAnimDuration;
 
@@ -69,6 +69,10 @@ public class StampController : MonoBehaviour {
             stamp.transform.localScale = new Vector3(alpha, alpha, alpha);
             yield return null;
         }
+
+        color = image.color;
+        image.color = new Color(color.r, color.g, color.b, alphaEnd);
+        stamp.transform.localScale = new Vector3(sizeEnd, sizeEnd, sizeEnd);
 
         // Sound depends on this object's tag; other tags play no sound but still shake.
         if (gameObject.tag == "Star")

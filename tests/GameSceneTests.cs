@@ -146,6 +146,8 @@ public class GameSceneTests
         {
             const string lives = "GameController/lifeGameObject";
             Play(run);
+            var camera = run.Find<GameController>().mainCamera.transform;
+            var rest = camera.localPosition;
             PlayUntil(() => Running("Dave").Length > 0, "Dave", "Lucy");
             TapNearest(run, "Dave");
             Assert.Equal("3", run.Text(lives));
@@ -154,6 +156,8 @@ public class GameSceneTests
             Assert.Equal("1", run.Text(lives));
             PlayUntil(() => run.Shown("GameController/completeDialog"), "Dave");
             run.Run("wait 2");
+            // The tap shook the camera while the escape's shake still ran; it ends back at rest.
+            Assert.Equal(rest, camera.localPosition);
             for (int i = 1; i <= 3; i++)
             {
                 Assert.False(run.Shown("GameController/completeDialog/missionIconController" + i + "/completed"));
@@ -204,6 +208,8 @@ public class GameSceneTests
             Assert.Equal(coins.ToString(), run.Text(done + "coinsText"));
             Assert.Equal((3 * eggs).ToString(), run.Text(done + "scoreText"));
             Assert.True(run.Shown(done + "star3/stamp"));
+            Assert.Equal(1f, run.At(done + "star3/stamp").GetComponent<Image>().color.a);
+            Assert.Equal(Vector3.one, run.At(done + "star3/stamp").transform.localScale);
             Assert.True(run.Shown(done + "newRecord/stamp"));
             Assert.True(run.Shown(done + "x4Multiplier"));
             Assert.Equal(20 + coins, PlayerPrefs.GetInt("player_coins"));
@@ -270,6 +276,8 @@ public class GameSceneTests
             const string over = "GameController/gameOverDialog/";
             Play(run);
             var tapped = PlayUntil(() => GameModel.eggs == 4, "Dave");
+            // On the last life a ground tap that fails two missions ends the game once.
+            Presenter(run).mission1 = new DontFailShotMission();
             run.Run("tap 0 0", "wait 2");
             Assert.Equal("4", run.Text(over + "numEggsLabel"));
             Assert.Equal((3 * tapped.Count(t => t == "Bob")).ToString(), run.Text(over + "numCoinsLabel"));
@@ -401,6 +409,9 @@ public class GameSceneTests
             var printed = run.Run("call GameController.ShareGameCompleted", "wait 0.5");
             var file = Path.Combine(run.DataDir, "screenshot.png");
             Assert.True(File.Exists(file));
+            // A second share waits for its own capture, not the first one's file.
+            Assert.DoesNotContain("startActivity", run.Run("call GameController.ShareGameCompleted"));
+            Assert.Contains("startActivity", run.Run("wait 0.5"));
             Assert.Contains("[stub] startActivity android.intent.action.SEND image/* {android.intent.extra.SUBJECT=My new score, "
                 + "android.intent.extra.TITLE=My new score, android.intent.extra.TEXT=\\n" + string.Format(description, GameModel.score)
                 + "\\n\\nhttps://www.samplestudio.example/monstereggs-invasion/play-now, "

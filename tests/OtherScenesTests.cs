@@ -93,6 +93,8 @@ public class OtherScenesTests
                     Assert.True(run.Shown("MoreGameController/actionButton2"));
                     var image = run.Find<MoreGameController>().primaryGameImage;
                     Assert.NotNull(image.sprite);
+                    Assert.Equal(1f, image.color.a);
+                    Assert.Equal(Vector3.one, image.transform.localScale);
                     Assert.Contains("[stub] OpenURL market://details?id=com.samplestudio.one", run.Run("call MoreGameController.ActionButton1"));
                     Assert.Contains("[stub] OpenURL market://details?id=com.samplestudio.two", run.Run("call MoreGameController.ActionButton2"));
                     Assert.Contains("[stub] OpenURL market://developer?id=Sample+Studio", run.Run("call MoreGameController.ActionOpenSeeOtherGames"));
@@ -104,6 +106,32 @@ public class OtherScenesTests
             {
                 server.Kill();
                 server.WaitForExit();
+            }
+        }
+
+        // A server without the artwork: the loading view still closes and the buttons show.
+        var root = Path.Combine(Path.GetTempPath(), "web-" + Guid.NewGuid().ToString("N"));
+        var list = Path.Combine("monstereggs-more-games", "android", "en", "monstereggs-invasion");
+        Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, list)));
+        File.Copy(Path.Combine(WebRoot(), list), Path.Combine(root, list));
+        port = FreePort();
+        using (var server = StartServer(port, root))
+        {
+            try
+            {
+                using (var run = new GameRun(webBase: "http://127.0.0.1:" + port))
+                {
+                    run.Run("call MainController.ActionShowMoreGames", "wait 3");
+                    Assert.False(run.Shown("MoreGameController/loading"));
+                    Assert.True(run.Shown("MoreGameController/actionButton1"));
+                    Assert.Empty(Engine.Exceptions);
+                }
+            }
+            finally
+            {
+                server.Kill();
+                server.WaitForExit();
+                Directory.Delete(root, true);
             }
         }
     }
@@ -184,15 +212,21 @@ public class OtherScenesTests
         return port;
     }
 
-    /// <summary>The more-games server stand-in on that port, once it answers.</summary>
-    private static Process StartServer(int port)
+    /// <summary>The more-games server stand-in's folder, stubs/web.</summary>
+    private static string WebRoot()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
         while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "web")))
         {
             dir = dir.Parent;
         }
-        var server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 --directory " + Path.Combine(dir.FullName, "stubs", "web") + " " + port)
+        return Path.Combine(dir.FullName, "stubs", "web");
+    }
+
+    /// <summary>The more-games server stand-in on that port (serving stubs/web or the given folder), once it answers.</summary>
+    private static Process StartServer(int port, string root = null)
+    {
+        var server = Process.Start(new ProcessStartInfo("python3", "-m http.server --bind 127.0.0.1 --directory " + (root ?? WebRoot()) + " " + port)
         {
             RedirectStandardOutput = true,
             RedirectStandardError = true,

@@ -173,6 +173,14 @@ public class SocialTests : IDisposable
             Assert.Equal(new[] { "CASEY EXAMPLE lv.12 4200", "JORDAN PLACEHOLDER lv.5 1350", "MORGAN DEMO lv.0 800" },
                 cells.Select(c => c.username.text + " " + c.level.text + " " + c.score.text));
         }
+        using (var run = new GameRun())
+        {
+            // With the game server's session gone the request fails, and the loading view closes.
+            Connect(run);
+            PlayFabClientAPI.Reset();
+            run.Run("call MainController.ActionFacebookBox", "wait 0.5");
+            Assert.False(run.Shown("MainController/loading"));
+        }
     }
 
     [Fact]

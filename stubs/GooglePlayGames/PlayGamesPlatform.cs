@@ -50,9 +50,10 @@ namespace GooglePlayGames
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
             long best;
-            BestScores.TryGetValue(leaderboardId, out best);
+            // A player with no score on the board gets no PlayerScore.
+            IScore score = BestScores.TryGetValue(leaderboardId, out best) ? new Score(best) : null;
             // The service answers in a later frame, as over the network.
-            UnityEngine.Engine.Later(() => callback?.Invoke(new LeaderboardScoreData { PlayerScore = new Score(best) }));
+            UnityEngine.Engine.Later(() => callback?.Invoke(new LeaderboardScoreData { PlayerScore = score }));
         }
 
         private class Score : IScore

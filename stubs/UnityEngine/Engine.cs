@@ -111,7 +111,15 @@ namespace UnityEngine
             foreach (var action in later.ToList())
             {
                 later.Remove(action);
-                action();
+                try
+                {
+                    action();
+                }
+                catch (Exception e)
+                {
+                    // As in Unity, an exception in a callback is logged and the frame goes on.
+                    Report(e);
+                }
             }
             var scripts = objects.ToList().SelectMany(go => go.components.OfType<MonoBehaviour>().ToList()).ToList();
             foreach (var mb in scripts)

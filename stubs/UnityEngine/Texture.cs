@@ -166,8 +166,13 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
 
+        /// <summary>A rect that reaches past the texture is rejected, as Unity does.</summary>
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
+            if (rect.x + rect.width > texture.width || rect.y + rect.height > texture.height)
+            {
+                throw new ArgumentException("Could not create sprite (" + rect.x + ", " + rect.y + ", " + rect.width + ", " + rect.height + ") from a " + texture.width + "x" + texture.height + " texture.");
+            }
             return new Sprite { texture = texture, rect = rect };
         }
     }
@@ -189,11 +194,14 @@ namespace UnityEngine
 
     public static class ScreenCapture
     {
-        /// <summary>Writes a blank PNG of the screen's size to persistentDataPath (there is no renderer).</summary>
+        /// <summary>
+        /// Writes a blank PNG of the screen's size to persistentDataPath (there is no renderer), at
+        /// the start of the next frame, as Unity writes it after the call returns.
+        /// </summary>
         public static void CaptureScreenshot(string filename)
         {
             var png = new Texture2D(Screen.width, Screen.height).EncodeToPNG();
-            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), png);
+            Engine.Later(() => File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), png));
         }
     }
 }
