@@ -95,10 +95,10 @@ public class EggController : MonoBehaviour {
 
 		// Speeds scale with the stage factor; for example a factor of 1.5 gives a run speed of 27
 		// to 30.
-		this.speedMin = 18 * GameModel.speedLevelStage;
-		this.speedMax = 20 * GameModel.speedLevelStage;
-		this.animSpeedMin = 1.13f * GameModel.speedLevelStage;
-		this.animSpeedMax = 1.36f * GameModel.speedLevelStage;
+		this.speedMin = ApplicationRepository.GameSpeedMin * GameModel.speedLevelStage;
+		this.speedMax = ApplicationRepository.GameSpeedMax * GameModel.speedLevelStage;
+		this.animSpeedMin = ApplicationRepository.GameAnimSpeedMin * GameModel.speedLevelStage;
+		this.animSpeedMax = ApplicationRepository.GameAnimSpeedMax * GameModel.speedLevelStage;
 
 		this.running = true;
 		this.crumbled = false;

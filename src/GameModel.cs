@@ -20,13 +20,9 @@ public class GameModel
     public static bool video1Enabled = true;
     public static bool video2Enabled = true;
     public static bool video3Enabled = true;
-    /// <summary>
-    /// Starts at 100, equal to ApplicationRepository.coinsForResume, though the two are not tied in
-    /// code.
-    /// </summary>
-    public static int coinsForResume = 100;
+    public static int coinsForResume = ApplicationRepository.coinsForResume;
 
-    public static float speedLevelStage = 1;
+    public static float speedLevelStage = ApplicationRepository.GameSpeedStageStart;
     public static float Progress = 0;
     public static float slowPowerValue = 1.0f;
     public static bool isComboPowerEnabled = false;

@@ -179,20 +179,20 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
 
 				// Each power lasts 4 seconds and the button shows the time left. Example: 1 second
 				// after launch, (1 / 4) = 0.25 elapsed, so the button shows 0.75.
-				if (startTimeSlowPower > 0 && Time.time < startTimeSlowPower + 4f) {
-					GameModel.slowPowerValue = 0.5f;
+				if (startTimeSlowPower > 0 && Time.time < startTimeSlowPower + PowerUpsRepository.slowPowerTimeDuration) {
+					GameModel.slowPowerValue = PowerUpsRepository.slowPowerTimeValue;
 
-					float percentual = (Time.time - startTimeSlowPower) / 4f;
+					float percentual = (Time.time - startTimeSlowPower) / PowerUpsRepository.slowPowerTimeDuration;
 					getView().UpdateSlowPowerButton(true, 1f - percentual);
 				} else {
 					getView().UpdateSlowPowerButton(false, 1f);
 					GameModel.slowPowerValue = 1.0f;
 				}
 
-				if (startTimeComboPower > 0 && Time.time < startTimeComboPower + 4f) {
+				if (startTimeComboPower > 0 && Time.time < startTimeComboPower + PowerUpsRepository.comboPowerTimeDuration) {
 					GameModel.isComboPowerEnabled = true;
 
-					float percentual = (Time.time - startTimeComboPower) / 4f;
+					float percentual = (Time.time - startTimeComboPower) / PowerUpsRepository.comboPowerTimeDuration;
 					getView().UpdateComboPowerButton(true, 1f - percentual);
 				} else {
 					getView().UpdateComboPowerButton(false, 1f);

@@ -31,12 +31,12 @@ public static class GameUseCase {
     GameModel.video3Enabled = true;
     GameModel.coins = 0;
     GameModel.Progress = 0;
-    GameModel.speedLevelStage = 1;
+    GameModel.speedLevelStage = ApplicationRepository.GameSpeedStageStart;
     GameModel.isComboPowerEnabled = false;
     GameModel.slowPowerValue = 1f;
     GameModel.isNewRecord = false;
     GameModel.eggs = 0;
-    GameModel.coinsForResume = 100;
+    GameModel.coinsForResume = ApplicationRepository.coinsForResume;
     GameModel.mission1Completed = true;
     GameModel.mission2Completed = true;
     GameModel.mission3Completed = true;
@@ -77,9 +77,9 @@ public static class GameUseCase {
     GameModel.eggs = 0;
     // Each stage adds one fifteenth to the speed, capped at 2: from 1 the cap is reached after
     // fifteen stages, e.g. stage 3 runs at 1.2.
-    GameModel.speedLevelStage += (0.2f / 3);
-    if (GameModel.speedLevelStage > 2)
-      GameModel.speedLevelStage = 2;
+    GameModel.speedLevelStage += ApplicationRepository.GameSpeedStageIncrement;
+    if (GameModel.speedLevelStage > ApplicationRepository.GameSpeedStageMax)
+      GameModel.speedLevelStage = ApplicationRepository.GameSpeedStageMax;
     GameModel.mission1Completed = true;
     GameModel.mission2Completed = true;
     GameModel.mission3Completed = true;
@@ -170,7 +170,7 @@ public static class GameUseCase {
     GameModel.video1Enabled = PlayerPrefs.GetInt(KEY_VIDEO_1_ENABLED, 1) == 1;
     GameModel.video2Enabled = PlayerPrefs.GetInt(KEY_VIDEO_2_ENABLED, 1) == 1;
     GameModel.video3Enabled = PlayerPrefs.GetInt(KEY_VIDEO_3_ENABLED, 1) == 1;
-    GameModel.coinsForResume = PlayerPrefs.GetInt(KEY_SAVE_GAME_COINS_FOR_RESUME, 100);
+    GameModel.coinsForResume = PlayerPrefs.GetInt(KEY_SAVE_GAME_COINS_FOR_RESUME, ApplicationRepository.coinsForResume);
 
     // With no stored value this reads 0, not 1; the key is only guaranteed present once EndGame or
     // SaveGame has written it.
@@ -200,8 +200,8 @@ public static class GameUseCase {
     PlayerPrefs.SetInt(KEY_VIDEO_1_ENABLED, 0);
     PlayerPrefs.SetInt(KEY_VIDEO_2_ENABLED, 0);
     PlayerPrefs.SetInt(KEY_VIDEO_3_ENABLED, 0);
-    PlayerPrefs.SetInt(KEY_SAVE_GAME_COINS_FOR_RESUME, 100);
-    PlayerPrefs.SetFloat(KEY_SPEED_LEVEL_STAGE, 1);
+    PlayerPrefs.SetInt(KEY_SAVE_GAME_COINS_FOR_RESUME, ApplicationRepository.coinsForResume);
+    PlayerPrefs.SetFloat(KEY_SPEED_LEVEL_STAGE, ApplicationRepository.GameSpeedStageStart);
   }
 
   /// <summary>

@@ -31,7 +31,7 @@ public class LevelGeneratorRow : BaseLevelGenerator
             // calculate progress
             GameModel.Progress = localTime / levelModel.GameTime;
             // calculate line generation time
-            lineGenerationTime = Mathf.Lerp(0.78f, 0.62f, GameModel.Progress) / GameModel.slowPowerValue;
+            lineGenerationTime = Mathf.Lerp(ApplicationRepository.LineGenerationTimeStart, ApplicationRepository.LineGenerationTimeEnd, GameModel.Progress) / GameModel.slowPowerValue;
             // calculate timing
             lineGenerationTimeElapsed += Time.deltaTime;
             // Strictly greater, so a row never spawns on the exact frame the interval is reached.

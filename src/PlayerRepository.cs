@@ -55,7 +55,7 @@ public class PlayerRepository {
 
     public int GetCoins() {
         // A player with no saved value starts with 20 coins.
-        return PlayerPrefs.GetInt(KEY_COINS, 20);
+        return PlayerPrefs.GetInt(KEY_COINS, ApplicationRepository.DefaultCoins);
     }
 
     public int SetCoins(int coins) {
@@ -71,7 +71,7 @@ public class PlayerRepository {
     public int GetLife()
     {
         // A player with no saved value starts with 1 life.
-        return PlayerPrefs.GetInt(KEY_LIFE, 1);
+        return PlayerPrefs.GetInt(KEY_LIFE, ApplicationRepository.DefaultLife);
     }
 
     public int SetLife(int life)
@@ -87,7 +87,7 @@ public class PlayerRepository {
     /// nothing is written and false is returned.
     /// </summary>
     public bool GetBomb() {
-        int numBomb = PlayerPrefs.GetInt(KEY_BOMB, 10);
+        int numBomb = PlayerPrefs.GetInt(KEY_BOMB, ApplicationRepository.DefaultNumBomb);
         if(numBomb > 0) {
             numBomb--;
             PlayerPrefs.SetInt(KEY_BOMB, numBomb);
@@ -98,12 +98,12 @@ public class PlayerRepository {
 
     public void AddBomb(int newBomb) {
         // An unsaved count starts from the default 10, so the first AddBomb(5) stores 15.
-        int numBomb = PlayerPrefs.GetInt(KEY_BOMB, 10);
+        int numBomb = PlayerPrefs.GetInt(KEY_BOMB, ApplicationRepository.DefaultNumBomb);
         PlayerPrefs.SetInt(KEY_BOMB, numBomb + newBomb);
     }
 
     public int GetNumBomb() {
-        return PlayerPrefs.GetInt(KEY_BOMB, 10);
+        return PlayerPrefs.GetInt(KEY_BOMB, ApplicationRepository.DefaultNumBomb);
     }
 
     public int SetNumBomb(int bomb) {
@@ -116,7 +116,7 @@ public class PlayerRepository {
     public bool GetComboPower()
     {
         // Same consume-one pattern and default of 10 as the bomb count.
-        int numComboPower = PlayerPrefs.GetInt(KEY_COMBO_POWER, 10);
+        int numComboPower = PlayerPrefs.GetInt(KEY_COMBO_POWER, ApplicationRepository.DefaultNumComboPower);
         if (numComboPower > 0)
         {
             numComboPower--;
@@ -128,13 +128,13 @@ public class PlayerRepository {
 
     public void AddComboPower(int newComboPower)
     {
-        int numComboPower = PlayerPrefs.GetInt(KEY_COMBO_POWER, 10);
+        int numComboPower = PlayerPrefs.GetInt(KEY_COMBO_POWER, ApplicationRepository.DefaultNumComboPower);
         PlayerPrefs.SetInt(KEY_COMBO_POWER, numComboPower + newComboPower);
     }
 
     public int GetNumComboPower()
     {
-        return PlayerPrefs.GetInt(KEY_COMBO_POWER, 10);
+        return PlayerPrefs.GetInt(KEY_COMBO_POWER, ApplicationRepository.DefaultNumComboPower);
     }
 
     public int SetNumComboPower(int comboPower)
@@ -148,7 +148,7 @@ public class PlayerRepository {
     public bool GetSlowPower()
     {
         // Same consume-one pattern and default of 10 as the bomb count.
-        int numSlowPower = PlayerPrefs.GetInt(KEY_SLOW_POWER, 10);
+        int numSlowPower = PlayerPrefs.GetInt(KEY_SLOW_POWER, ApplicationRepository.DefaultNumSlowPower);
         if (numSlowPower > 0)
         {
             numSlowPower--;
@@ -160,13 +160,13 @@ public class PlayerRepository {
 
     public void AddSlowPower(int newSlowPower)
     {
-        int numSlowPower = PlayerPrefs.GetInt(KEY_SLOW_POWER, 10);
+        int numSlowPower = PlayerPrefs.GetInt(KEY_SLOW_POWER, ApplicationRepository.DefaultNumSlowPower);
         PlayerPrefs.SetInt(KEY_SLOW_POWER, numSlowPower + newSlowPower);
     }
 
     public int GetNumSlowPower()
     {
-        return PlayerPrefs.GetInt(KEY_SLOW_POWER, 10);
+        return PlayerPrefs.GetInt(KEY_SLOW_POWER, ApplicationRepository.DefaultNumSlowPower);
     }
 
     public int SetNumSlowPower(int slowPower)

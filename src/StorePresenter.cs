@@ -12,7 +12,7 @@ public class StorePresenter : MvpPresenter<StoreView>, InAppPurchaseListener, Pl
     /// Upper bound on lives; BuyLife only charges and adds a life while the current count is below
     /// this value.
     /// </summary>
-    private const int MAX_LIFE = 10;
+    private const int MAX_LIFE = ApplicationRepository.MaxLife;
 
     /// <summary>
     /// Cached coin balance used for the affordability checks; refreshed after every change so the
