@@ -7,7 +7,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class ADVUtils
 {
-	public static AdRequest AdModRequest()
+	public static AdRequest AdMobRequest()
 	{
 		AdRequest.Builder requestBuilder = new AdRequest.Builder()
 			.AddTestDevice("SIMULATOR")

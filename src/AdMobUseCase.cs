@@ -65,7 +65,7 @@ public class AdMobUseCase
         {
             bannerHomeView = new BannerView(ApplicationRepository.GetAdMobBannerHomeId(), AdSize.SmartBanner, AdPosition.Bottom);
             
-            bannerHomeView.LoadAd(ADVUtils.AdModRequest());
+            bannerHomeView.LoadAd(ADVUtils.AdMobRequest());
             bannerInited = true;
             
         }
@@ -211,7 +211,7 @@ public class AdMobUseCase
     private static void RequestRewardBasedVideo()
     {
 
-        rewardBasedVideo.LoadAd(ADVUtils.AdModRequest(), ApplicationRepository.GetAdMobVideoRewardId());
+        rewardBasedVideo.LoadAd(ADVUtils.AdMobRequest(), ApplicationRepository.GetAdMobVideoRewardId());
 
         
     }
@@ -329,7 +329,7 @@ public class AdMobUseCase
 
         // Load an interstitial ad
 
-        interstitial.LoadAd(ADVUtils.AdModRequest());
+        interstitial.LoadAd(ADVUtils.AdMobRequest());
 
         UnityEngine.Debug.Log("ADMOB: RequestInterstitial");
 

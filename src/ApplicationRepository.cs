@@ -11,7 +11,7 @@ public class ApplicationRepository {
 
     public const string KEY_NUM_GAME_FOR_INTERSTITIAL = "num_game_for_interstitial";
 
-	const string ADMOD_ANDROID_ID = "ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX";
+	const string ADMOB_ANDROID_ID = "ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX";
     const string ADMOB_ANDROID_BANNER_HOME_ID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
     const string ADMOB_ANDROID_GAMEOVER_INTERSTITIAL_ID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
     const string ADMOB_ANDROID_VIDEO_REWARD_ID = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
@@ -50,7 +50,7 @@ public class ApplicationRepository {
 	/// These getters always return the Android IDs; the iOS constants are not read here.
 	/// </summary>
 	public static string GetAdMobId (){
-        return ApplicationRepository.ADMOD_ANDROID_ID;
+        return ApplicationRepository.ADMOB_ANDROID_ID;
 	}
 
     public static string GetAdMobBannerHomeId()
