@@ -18,21 +18,20 @@ public class FBFriendItem : MonoBehaviour
     private int avatarSize = 128;
 
     /// <summary>
-    /// Despite its name urlAvatar must hold the Facebook user id, which LoadAvatar puts into the
-    /// picture URL.
+    /// facebookId is the Facebook user id, which LoadAvatar puts into the picture URL.
     /// </summary>
-    public void Bind(string username, string urlAvatar, string level, string score)
+    public void Bind(string username, string facebookId, string level, string score)
     {
         this.username.text = username.ToUpper();
         this.level.text = "lv." + level;
         this.score.text = score;
-        StartCoroutine(LoadAvatar(urlAvatar));
+        StartCoroutine(LoadAvatar(facebookId));
     }
 
-    public IEnumerator LoadAvatar(string tokenId)
+    public IEnumerator LoadAvatar(string facebookId)
     {
         // Square picture avatarSize pixels wide from the Graph picture endpoint.
-        var url = "https://graph.facebook.com/" + tokenId + "/picture?width=" + avatarSize + "&height=" + avatarSize + "&type=square&redirect=true";
+        var url = "https://graph.facebook.com/" + facebookId + "/picture?width=" + avatarSize + "&height=" + avatarSize + "&type=square&redirect=true";
         WWW www = new WWW(url);
         Debug.Log(url + "\t" + www.error);
         yield return www;

@@ -253,9 +253,9 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
 			getView().UpdateLives(GameModel.lives, GameModel.gameLives);
 		}
 
-        // Despite its name, this stays true only when no mission reported FAILED or GAMEOVER; only
-        // then does the hit count and combo apply.
-        bool missionFailed = true;
+        // Stays true only when no mission reported FAILED or GAMEOVER; only then does the hit count
+        // and combo apply.
+        bool noMissionFailed = true;
 
         // Every mission is checked for the same hit, so one tap can fail several missions and call
         // checkGameOver more than once; it ends the game only once.
@@ -264,40 +264,40 @@ public class GamePresenter : MvpPresenter<GameView>, LevelGeneratorListener, InA
 		if (missionResponse == MissionResponse.FAILED) {
 			GameModel.mission1Completed = false;
 			getView().failedMission1();
-            missionFailed = false;
+            noMissionFailed = false;
 		} else if (missionResponse == MissionResponse.GAMEOVER) {
 			GameModel.mission1Completed = false;
 			getView().failedMission1();
 			checkGameOver();
-            missionFailed = false;
+            noMissionFailed = false;
         }
 
         missionResponse = mission2.CheckForHitEgg(egg);
 		if (missionResponse == MissionResponse.FAILED) {
 			GameModel.mission2Completed = false;
 			getView().failedMission2();
-            missionFailed = false;
+            noMissionFailed = false;
 		} else if (missionResponse == MissionResponse.GAMEOVER) {
 			GameModel.mission2Completed = false;
 			getView().failedMission2();
 			checkGameOver();
-            missionFailed = false;
+            noMissionFailed = false;
         }
 
         missionResponse = mission3.CheckForHitEgg(egg);
 		if (missionResponse == MissionResponse.FAILED) {
 			GameModel.mission3Completed = false;
 			getView().failedMission3();
-            missionFailed = false;
+            noMissionFailed = false;
         } else if (missionResponse == MissionResponse.GAMEOVER) {
 			GameModel.mission3Completed = false;
 			getView().failedMission3();
 			checkGameOver();
-            missionFailed = false;
+            noMissionFailed = false;
         }
 
         // With combo active, a good hit clears every active egg of the same tag.
-        if (missionFailed) {
+        if (noMissionFailed) {
             if (GameModel.isComboPowerEnabled) {
                 removeComboObjects(egg);
             }

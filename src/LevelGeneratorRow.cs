@@ -48,7 +48,7 @@ public class LevelGeneratorRow : BaseLevelGenerator
 
     private void generateLine() {
         // Every egg moves toward negative z at unit speed; lane sets only x.
-        Vector3 speed = new Vector3(0, 0, -1);
+        Vector3 direction = new Vector3(0, 0, -1);
         // Outer lanes spawn with 50% chance, inner lanes with 40%, so a row can be empty.
         if (Random.value > 0.5f)
         {
@@ -57,7 +57,7 @@ public class LevelGeneratorRow : BaseLevelGenerator
             if (egg != null)
             {
                 egg.SetActive(true);
-                egg.GetComponent<EggController>().StartRunning(columnPosition[0], speed);
+                egg.GetComponent<EggController>().StartRunning(columnPosition[0], direction);
             }
         }
         if (Random.value > 0.6f)
@@ -66,7 +66,7 @@ public class LevelGeneratorRow : BaseLevelGenerator
             if (egg != null)
             {
                 egg.SetActive(true);
-                egg.GetComponent<EggController>().StartRunning(columnPosition[1], speed);
+                egg.GetComponent<EggController>().StartRunning(columnPosition[1], direction);
             }
         }
         if (Random.value > 0.5f)
@@ -75,7 +75,7 @@ public class LevelGeneratorRow : BaseLevelGenerator
             if (egg != null)
             {
                 egg.SetActive(true);
-                egg.GetComponent<EggController>().StartRunning(columnPosition[2], speed);
+                egg.GetComponent<EggController>().StartRunning(columnPosition[2], direction);
             }
         }
         if (Random.value > 0.6f)
@@ -84,7 +84,7 @@ public class LevelGeneratorRow : BaseLevelGenerator
             if (egg != null)
             {
                 egg.SetActive(true);
-                egg.GetComponent<EggController>().StartRunning(columnPosition[3], speed);
+                egg.GetComponent<EggController>().StartRunning(columnPosition[3], direction);
             }
         }
 

@@ -252,10 +252,10 @@ public class MainPresenter : MvpPresenter<MainView>, InAppPurchaseListener, Play
         if (dayGiftTimeSpan.TotalSeconds <= 0)
         {
             // Get Big Gift
-            Gift biGift = giftRepository.GetGiftBig();
+            Gift bigGift = giftRepository.GetGiftBig();
             
             // Add gift to player repository
-            AddGift(biGift);
+            AddGift(bigGift);
 
             // Reset server date
             giftRepository.ResetNextDayGiftTime();
@@ -264,7 +264,7 @@ public class MainPresenter : MvpPresenter<MainView>, InAppPurchaseListener, Play
             TrackingRepository.Instance.DayGift();
 
             // Refresh icons
-            if (biGift.type == Gift.GiftType.Coins)
+            if (bigGift.type == Gift.GiftType.Coins)
             {
                 getView().updateCoins(playerRepository.GetCoins());
             }
@@ -274,7 +274,7 @@ public class MainPresenter : MvpPresenter<MainView>, InAppPurchaseListener, Play
             }
 
             // Open dialog gift
-            getView().showDayGifts(biGift);
+            getView().showDayGifts(bigGift);
         }
         else
         {

@@ -60,13 +60,13 @@ public class MissionIconController : MonoBehaviour {
 				MashAllEggs();
 				break;
 			case MissionModel.MissionType.MASH_ALL_X:
-				MeshAllX();
+				MashAllX();
 				break;
 			case MissionModel.MissionType.MASH_X_FOR_Y_TIMES:
-				MeshXForYTimes();
+				MashXForYTimes();
 				break;
 			case MissionModel.MissionType.MASH_N_EGGS:
-				MeshNEggs();
+				MashNEggs();
 				break;
 		}
 	}
@@ -103,7 +103,7 @@ public class MissionIconController : MonoBehaviour {
 		ShowMissionEgg();
 	}
 
-	private void MeshAllX() {
+	private void MashAllX() {
 		smoke.SetActive(true);
 		finger.SetActive(true);
 
@@ -113,14 +113,14 @@ public class MissionIconController : MonoBehaviour {
 	/// <summary>
 	/// The count label shows mission.Times next to the target egg.
 	/// </summary>
-	private void MeshXForYTimes() {
+	private void MashXForYTimes() {
 
 		ShowMissionEgg();
 		numText.text = mission.Times.ToString();
 		numText.gameObject.SetActive(true);
 	}
 
-	private void MeshNEggs() {
+	private void MashNEggs() {
 
 		ShowMissionEgg();
 		numText.text = mission.Times.ToString();

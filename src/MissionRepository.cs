@@ -15,9 +15,9 @@ public class MissionRepository {
       case MissionModel.MissionType.MASH_ALL_EGGS:
         return MashAllEggsDescription(mission);
       case MissionModel.MissionType.MASH_ALL_X:
-        return MeshAllXDescription(mission);
+        return MashAllXDescription(mission);
       case MissionModel.MissionType.MASH_X_FOR_Y_TIMES:
-        return MeshXForYTimesDescription(mission);
+        return MashXForYTimesDescription(mission);
       case MissionModel.MissionType.MASH_N_EGGS:
         return MashNEggsMissionDescription(mission);
     }
@@ -36,11 +36,11 @@ public class MissionRepository {
     return LocalizzationController.Instance.Get("game_mission_mash_all_eggs");
   }
 
-  private string MeshAllXDescription(MissionModel mission) {
+  private string MashAllXDescription(MissionModel mission) {
     return LocalizzationController.Instance.Get("game_mission_mash_all_x", mission.Target);
   }
 
-  private string MeshXForYTimesDescription(MissionModel mission) {
+  private string MashXForYTimesDescription(MissionModel mission) {
     // The argument order (Times, then Target) must match the placeholder order in the localized
     // string for this key.
     return LocalizzationController.Instance.Get("game_mission_mash_x_for_y_times", mission.Times, mission.Target);

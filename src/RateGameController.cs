@@ -14,13 +14,13 @@ public class RateGameController : MonoBehaviour
     private void Start()
     {
         // Check if prompt now
-        DateTime lastDayPrompted = GetNextDayToPrompted();
+        DateTime nextDayToPrompt = GetNextDayToPrompted();
         // Compare > 0 means strictly after the stored date plus daysUntilPrompt; e.g. stored on
         // day 1 with 7 days, it shows from day 8.
         DateTime currendDate = DateTime.Now;
-        Debug.Log("RateGame - now: " + currendDate.ToString() + ", nextDayToPrompted: " + lastDayPrompted.ToString());
-        Debug.Log("RateGame - compare: " + DateTime.Compare(currendDate, lastDayPrompted));
-        if (DateTime.Compare(currendDate, lastDayPrompted) > 0)
+        Debug.Log("RateGame - now: " + currendDate.ToString() + ", nextDayToPrompted: " + nextDayToPrompt.ToString());
+        Debug.Log("RateGame - compare: " + DateTime.Compare(currendDate, nextDayToPrompt));
+        if (DateTime.Compare(currendDate, nextDayToPrompt) > 0)
         {
             // Show dialog
             Debug.Log("RateGame - show dialog");

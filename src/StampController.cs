@@ -43,7 +43,7 @@ public class StampController : MonoBehaviour {
     IEnumerator AnimStamp() {
 
         var image = stamp.GetComponent<Image>();
-        var alpha = 1f;
+        var scale = 1f;
 
         var color = image.color;
         // Starting alpha and scale are applied before the delay, so the stamp does not flash at
@@ -64,9 +64,8 @@ public class StampController : MonoBehaviour {
             color = image.color;
             image.color = new Color(color.r, color.g, color.b, Mathf.Lerp(alphaStart, alphaEnd, ratio));
 
-            // Despite its name this variable holds the scale, not an alpha.
-            alpha = Mathf.Lerp(sizeStart, sizeEnd, ratio);
-            stamp.transform.localScale = new Vector3(alpha, alpha, alpha);
+            scale = Mathf.Lerp(sizeStart, sizeEnd, ratio);
+            stamp.transform.localScale = new Vector3(scale, scale, scale);
             yield return null;
         }
 

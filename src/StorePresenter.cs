@@ -54,8 +54,8 @@ public class StorePresenter : MvpPresenter<StoreView>, InAppPurchaseListener, Pl
         int lifePointer = playerRepository.GetLife();
         // The current life count is the index into the price table, so lifePrice needs an entry
         // for every count from 0 up to MAX_LIFE.
-        int LifeToBuy = PriceModel.lifePrice[lifePointer];
-        getView().UpdateLifePanel(playerRepository.GetLife(), playerRepository.GetCoins(), MAX_LIFE, LifeToBuy);
+        int lifePrice = PriceModel.lifePrice[lifePointer];
+        getView().UpdateLifePanel(playerRepository.GetLife(), playerRepository.GetCoins(), MAX_LIFE, lifePrice);
 
         // Loading indicators stay up until the store reports products through
         // OnInAppPurchaseInizializedSuccess or a failure.
@@ -87,8 +87,8 @@ public class StorePresenter : MvpPresenter<StoreView>, InAppPurchaseListener, Pl
         getView().UpdatePowerUpsStatus(playerRepository.GetCoins());
 
         int lifePointer = playerRepository.GetLife();
-        int LifeToBuy = PriceModel.lifePrice[lifePointer];
-        getView().UpdateLifePanel(playerRepository.GetLife(), playerRepository.GetCoins(), MAX_LIFE, LifeToBuy);
+        int lifePrice = PriceModel.lifePrice[lifePointer];
+        getView().UpdateLifePanel(playerRepository.GetLife(), playerRepository.GetCoins(), MAX_LIFE, lifePrice);
     }
 
     /// <summary>
@@ -209,12 +209,12 @@ public class StorePresenter : MvpPresenter<StoreView>, InAppPurchaseListener, Pl
     public void BuyLifeCheck()
     {
         int lifePointer = playerRepository.GetLife();
-        int LifeToBuy = PriceModel.lifePrice[lifePointer];
+        int lifePrice = PriceModel.lifePrice[lifePointer];
         
-        if (this.userCoins >= LifeToBuy)
+        if (this.userCoins >= lifePrice)
         {
             
-            getView().ShowBuyLifeDialog(LifeToBuy);
+            getView().ShowBuyLifeDialog(lifePrice);
         }
         else
         {
@@ -230,8 +230,8 @@ public class StorePresenter : MvpPresenter<StoreView>, InAppPurchaseListener, Pl
         if (lifePointer < MAX_LIFE)
         {
             // Example: with 3 lives the price is lifePrice[3], and afterwards the count is 4.
-            int LifeToBuy = PriceModel.lifePrice[lifePointer];
-            playerRepository.RemoveCoins(LifeToBuy);
+            int lifePrice = PriceModel.lifePrice[lifePointer];
+            playerRepository.RemoveCoins(lifePrice);
             playerRepository.AddLife(1);
             userCoins = playerRepository.GetCoins();
             UpdateCoinsUI();
