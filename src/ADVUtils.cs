@@ -9,17 +9,14 @@ public class ADVUtils
 {
 	public static AdRequest AdMobRequest()
 	{
-		AdRequest.Builder requestBuilder = new AdRequest.Builder()
+		return new AdRequest.Builder()
 			.AddTestDevice("SIMULATOR")
 			.AddTestDevice("TEST_DEVICE_ID_1")
 			.AddTestDevice("TEST_DEVICE_ID_2")
 			.AddTestDevice("TEST_DEVICE_ID_3")
 			.AddKeyword("game")
 			.AddKeyword("shopping")
-			.AddKeyword("app");
-
-		AdRequest request = requestBuilder.Build();
-
-		return request;
+			.AddKeyword("app")
+			.Build();
 	}
 }

@@ -96,7 +96,7 @@ public class CoinsPanelController : MonoBehaviour
     public void ShowProducts(InAppProduct pouchOfCoins, InAppProduct bagOfCoins, InAppProduct chestOfCoins)
     {
         // Pouch
-        pouchOfCoinsAmount.GetComponent<Text>().text = pouchOfCoins.Money.ToString();
+        pouchOfCoinsAmount.text = pouchOfCoins.Money.ToString();
 
         // Only the active button's texts are written, so the hidden button keeps whatever it last
         // showed.
@@ -117,7 +117,7 @@ public class CoinsPanelController : MonoBehaviour
         }
 
         // Bag
-        bagOfCoinsAmount.GetComponent<Text>().text = bagOfCoins.Money.ToString();
+        bagOfCoinsAmount.text = bagOfCoins.Money.ToString();
 
         if (bagOfCoins.IsSale())
         {
@@ -136,7 +136,7 @@ public class CoinsPanelController : MonoBehaviour
         }
 
         // Chest
-        chestOfCoinsAmount.GetComponent<Text>().text = chestOfCoins.Money.ToString();
+        chestOfCoinsAmount.text = chestOfCoins.Money.ToString();
 
         if (chestOfCoins.IsSale())
         {

@@ -48,7 +48,6 @@ public static class GameUseCase {
   /// resets.
   /// </summary>
   public static void StartSavedGame () {
-    PlayerRepository playerRepository = new PlayerRepository();
     LoadGame();
     GameModel.coins = 0;
     GameModel.Progress = 0;

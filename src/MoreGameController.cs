@@ -198,9 +198,9 @@ public class MoreGameController : MonoBehaviour {
     {
         this.uifxController.ButtonClick();
         // The scene loads only after the fade-out ends, so the transition is not cut short.
-        this.fadeController.SetOnFadeOutCompleteAction(new Action<FadeController>((obj) =>
+        this.fadeController.SetOnFadeOutCompleteAction((obj) =>
         {
             SceneManager.LoadScene("Main");
-        })).Out();
+        }).Out();
     }
 }

@@ -59,25 +59,23 @@ public class PowerUpsPanelController : MonoBehaviour
         bombSmallPriceEnabledText.text = PriceModel.bombSmallPrice.ToString();
         bombSmallPriceDisabledText.text = PriceModel.bombSmallPrice.ToString();
 
-        // GetComponent on a field already typed as Text returns that same kind of component, so
-        // this matches the bomb small line.
-        bombBigSizeText.GetComponent<Text>().text = "x" + PriceModel.bombBigPackSize;
+        bombBigSizeText.text = "x" + PriceModel.bombBigPackSize;
         bombBigPriceEnabledText.text = PriceModel.bombBigPrice.ToString();
         bombBigPriceDisabledText.text = PriceModel.bombBigPrice.ToString();
 
-        slowPowerSmallSizeText.GetComponent<Text>().text = "x" + PriceModel.slowPowerSmallPackSize;
+        slowPowerSmallSizeText.text = "x" + PriceModel.slowPowerSmallPackSize;
         slowPowerSmallPriceEnabledText.text = PriceModel.slowPowerSmallPrice.ToString();
         slowPowerSmallPriceDisabledText.text = PriceModel.slowPowerSmallPrice.ToString();
 
-        slowPowerBigSizeText.GetComponent<Text>().text = "x" + PriceModel.slowPowerBigPackSize;
+        slowPowerBigSizeText.text = "x" + PriceModel.slowPowerBigPackSize;
         slowPowerBigPriceEnabledText.text = PriceModel.slowPowerBigPrice.ToString();
         slowPowerBigPriceDisabledText.text = PriceModel.slowPowerBigPrice.ToString();
 
-        comboPowerSmallSizeText.GetComponent<Text>().text = "x" + PriceModel.comboPowerSmallPackSize;
+        comboPowerSmallSizeText.text = "x" + PriceModel.comboPowerSmallPackSize;
         comboPowerSmallPriceEnabledText.text = PriceModel.comboPowerSmallPrice.ToString();
         comboPowerSmallPriceDisabledText.text = PriceModel.comboPowerSmallPrice.ToString();
 
-        comboPowerBigSizeText.GetComponent<Text>().text = "x" + PriceModel.comboPowerBigPackSize;
+        comboPowerBigSizeText.text = "x" + PriceModel.comboPowerBigPackSize;
         comboPowerBigPriceEnabledText.text = PriceModel.comboPowerBigPrice.ToString();
         comboPowerBigPriceDisabledText.text = PriceModel.comboPowerBigPrice.ToString();
     }

@@ -14,7 +14,6 @@ public class ScrollViewController : MonoBehaviour
     void Awake()
     {
         scrollRect = gameObject.GetComponent<ScrollRect>();
-        RectTransform rectTransform = gameObject.GetComponent<RectTransform>();
     }
 
     // Start is called before the first frame update

@@ -43,14 +43,12 @@ public class zzTransparencyCapture
         lTextureWhenWhite.Apply();
 
         // The white capture is reused as the result, so only the black one is freed here.
-        Texture2D lTransparentTexture = lTextureWhenWhite;
-
 		Object.DestroyImmediate(lTextureWhenBlack);
 
 		mainCamera.backgroundColor = lOriginalBackgroundColor;
 		mainCamera.clearFlags = lCameraClearFlags;
 
-		return lTransparentTexture;
+		return lTextureWhenWhite;
 	}
 
 	public static Texture2D captureScreenshot() {
